@@ -76,7 +76,7 @@ public class BossController : Enemy
     /// The bar ratio is float division, so 500 of 2000 left shows 0.25. Damage text shows the
     /// negated whole damage, so 12.7 shows as -12.
     /// </summary>
-    public override void HitDam(float dam, bool backDam)
+    public override void HitDam(float dam, bool backDam = false)
     {
         if (IsLive)
         {

@@ -1,0 +1,4 @@
+public class Boss2Controller : BossController
+{
+    public static float HandDam, MissileDam;
+}

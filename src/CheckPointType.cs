@@ -1,0 +1,4 @@
+public enum CheckPointType
+{
+    Shop, TV, CheckPoint
+}

@@ -1,0 +1,7 @@
+public class ComboData
+{
+    public void InitCombo()
+    {
+        throw new System.NotImplementedException();
+    }
+}

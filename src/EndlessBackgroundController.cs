@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EndlessBackgroundController : MonoBehaviour
+{
+    public void MoveNextWave()
+    {
+        throw new System.NotImplementedException();
+    }
+}

@@ -1,0 +1,7 @@
+public class Enemy6Controller : EnemyController
+{
+    public void EnableTriggerAttack()
+    {
+        throw new System.NotImplementedException();
+    }
+}

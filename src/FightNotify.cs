@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FightNotify : MonoBehaviour
+{
+    public void RunAnimation()
+    {
+        throw new System.NotImplementedException();
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// A sweeping laser hazard.
+/// </summary>
+public class LaserObj : MonoBehaviour
+{
+    public float AngleSpeed;
+    public float MaxAngle;
+}

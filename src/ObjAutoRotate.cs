@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ObjAutoRotate : MonoBehaviour
+{
+    [SerializeField] private float _rotateSpeed;
+
+    public float GetRotateSpeed()
+    {
+        return _rotateSpeed;
+    }
+}

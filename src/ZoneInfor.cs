@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+[System.Serializable]
+public class ZoneInfor
+{
+    public bool IsOpen;
+    public List<GateInfor> Gates;
+}

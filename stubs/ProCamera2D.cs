@@ -1,0 +1,127 @@
+// Stand-in for ProCamera2D (Com.LuisPedroFonseca.ProCamera2D): a camera that follows its targets
+// inside numeric boundaries, trigger areas that report a target entering, shake presets by index.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Com.LuisPedroFonseca.ProCamera2D
+{
+    public class CameraTarget
+    {
+        public Transform TargetTransform;
+    }
+
+    public class ProCamera2D : MonoBehaviour
+    {
+        public List<CameraTarget> CameraTargets = new List<CameraTarget>();
+
+        public void Reset(bool centerOnTargets, bool resetSize, bool resetExtensions)
+        {
+            if (centerOnTargets)
+            {
+                Follow();
+            }
+        }
+
+        void LateUpdate() => Follow();
+
+        // Moves the camera's x,y to the targets' average, kept inside the numeric boundaries in use.
+        void Follow()
+        {
+            var sum = Vector2.zero;
+            var n = 0;
+            foreach (var t in CameraTargets)
+            {
+                if (t.TargetTransform != null)
+                {
+                    sum += (Vector2)t.TargetTransform.position;
+                    n++;
+                }
+            }
+            if (n == 0)
+            {
+                return;
+            }
+            var p = sum / n;
+            var b = GetComponent<ProCamera2DNumericBoundaries>();
+            if (b != null)
+            {
+                if (b.UseLeftBoundary) p.x = Mathf.Max(p.x, b.LeftBoundary);
+                if (b.UseRightBoundary) p.x = Mathf.Min(p.x, b.RightBoundary);
+                if (b.UseBottomBoundary) p.y = Mathf.Max(p.y, b.BottomBoundary);
+                if (b.UseTopBoundary) p.y = Mathf.Min(p.y, b.TopBoundary);
+            }
+            transform.position = new Vector3(p.x, p.y, transform.position.z);
+        }
+    }
+
+    public class ProCamera2DShake : MonoBehaviour
+    {
+        public int LastPreset = -1;
+        public bool IsShaking;
+
+        public void Shake(int presetIndex)
+        {
+            LastPreset = presetIndex;
+            IsShaking = true;
+        }
+
+        public void StopShaking() => IsShaking = false;
+    }
+
+    public class ProCamera2DNumericBoundaries : MonoBehaviour
+    {
+        public bool UseTopBoundary, UseBottomBoundary, UseLeftBoundary, UseRightBoundary;
+        public float TopBoundary, BottomBoundary, LeftBoundary, RightBoundary;
+        public ProCamera2DTriggerBoundaries CurrentBoundariesTrigger;
+    }
+
+    /// <summary>
+    /// Boundaries (relative to this object) handed to the camera by its listeners when a camera
+    /// target enters the area of Size centred on this object.
+    /// </summary>
+    public class ProCamera2DTriggerBoundaries : MonoBehaviour
+    {
+        public float TopBoundary, BottomBoundary, LeftBoundary, RightBoundary;
+        public Vector2 Size = new Vector2(10, 10);
+        public ProCamera2D ProCamera2D;
+        public Action OnEnteredTrigger;
+        bool _inside;
+
+        protected internal override void OnCloned(Component source)
+        {
+            OnEnteredTrigger = null;
+            _inside = false;
+        }
+
+        void OnDisable() => _inside = false;
+
+        void Update()
+        {
+            var cam = ProCamera2D != null ? ProCamera2D : Camera.main?.GetComponent<ProCamera2D>();
+            var inside = false;
+            if (cam != null)
+            {
+                foreach (var t in cam.CameraTargets)
+                {
+                    if (t.TargetTransform != null)
+                    {
+                        var d = (Vector2)(t.TargetTransform.position - transform.position);
+                        inside |= Mathf.Abs(d.x) <= Size.x / 2 && Mathf.Abs(d.y) <= Size.y / 2;
+                    }
+                }
+            }
+            var was = _inside;
+            _inside = inside;
+            if (inside && !was)
+            {
+                OnEnteredTrigger?.Invoke();
+            }
+        }
+    }
+
+    public class ProCamera2DTriggerZoom : MonoBehaviour
+    {
+        public float TargetZoom;
+    }
+}

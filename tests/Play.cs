@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+
+/// <summary>
+/// Builds the example's scene and plays typed commands through it, returning what was printed.
+/// </summary>
+public static class Play
+{
+    public static string Start(params string[] lines)
+    {
+        Scene.Build();
+        UnityEngine.Host.Frame();
+        return Commands(lines);
+    }
+
+    public static string Commands(params string[] lines)
+    {
+        var old = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            foreach (var line in lines)
+            {
+                Program.Run(line);
+            }
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        return output.ToString();
+    }
+}
