@@ -15,6 +15,9 @@ public static partial class Scene
 {
     public const int GroundLayer = 8, PlayerLayer = 9, EnemyLayer = 10;
     public static GameObject Canvas, Camera, Prefabs;
+    public static GameController Game;
+    public static PageManager Pages;
+    public static PlayerController Player;
 
     public static void Build()
     {
@@ -28,6 +31,12 @@ public static partial class Scene
         Camera = new GameObject("Main Camera", typeof(UnityEngine.Camera), typeof(ProCamera2D), typeof(ProCamera2DShake), typeof(ProCamera2DNumericBoundaries)) { tag = "MainCamera" };
         Camera.transform.position = new Vector3(0, 0, -10);
         Canvas = Ui("Canvas", null);
+        Game = new GameObject("GameController").AddComponent<GameController>();
+        Game.GroundMask = 1 << GroundLayer;
+        new GameObject("UnityIap").AddComponent<UnityIap>();
+        var sound = new GameObject("SoundController", typeof(AudioSource), typeof(AudioSource)).AddComponent<SoundController>();
+        sound.EffectSource = sound.GetComponents<AudioSource>()[0];
+        sound.BackgroundSource = sound.GetComponents<AudioSource>()[1];
         BuildPages();
         BuildPlayer();
         BuildEnemies();

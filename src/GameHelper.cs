@@ -24,6 +24,6 @@ public static class GameHelper
     /// </summary>
     public static float GetAnimationLeng(SkeletonAnimation ani, string animName)
     {
-        throw new System.NotImplementedException();
+        return ani.skeleton.data.FindAnimation(animName).Duration;
     }
 }

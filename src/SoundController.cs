@@ -6,6 +6,8 @@ public class SoundController : MonoBehaviour
     public AudioClip Menu, GamePlay, Jump, EnemyAppear, EnemyTakeHit, Enemy2Attack, Enemy3Attack, Enemy5Attack;
     public AudioClip BossDie, Boss1Explosive, Boss2HandExplosive, Boss2MissleExplosive;
     public SoundClip Enemy1Attack;
+    public AudioClip ButtonClick, Run;
+    public AudioSource EffectSource, BackgroundSource;
 
     void Awake()
     {
@@ -19,21 +21,23 @@ public class SoundController : MonoBehaviour
 
     public static void PlaySoundEffect(AudioClip clip, float volume)
     {
-        throw new System.NotImplementedException();
+        Instance.EffectSource.PlayOneShot(clip, volume);
     }
 
     public static void PlayBackgroundSound(AudioClip clip, bool loop)
     {
-        throw new System.NotImplementedException();
+        Instance.BackgroundSource.clip = clip;
+        Instance.BackgroundSource.loop = loop;
+        Instance.BackgroundSource.Play();
     }
 
     public void SoundButtonClick()
     {
-        throw new System.NotImplementedException();
+        PlaySoundEffect(ButtonClick);
     }
 
     public void RunSound()
     {
-        throw new System.NotImplementedException();
+        PlaySoundEffect(Run);
     }
 }
