@@ -74,7 +74,15 @@ public static partial class Scene
             {
                 f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
             }
-            type.TypeInitializer?.Invoke(null, null);
+            // Reflection's Invoke does not run a type initializer again; a call emitted in IL does.
+            if (type.TypeInitializer != null)
+            {
+                var cctor = new System.Reflection.Emit.DynamicMethod("cctor", null, Type.EmptyTypes, type.Module, true);
+                var il = cctor.GetILGenerator();
+                il.Emit(System.Reflection.Emit.OpCodes.Call, type.TypeInitializer);
+                il.Emit(System.Reflection.Emit.OpCodes.Ret);
+                cctor.Invoke(null, null);
+            }
         }
     }
 

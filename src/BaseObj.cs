@@ -5,8 +5,11 @@ using UnityEngine;
 /// </summary>
 public class BaseObj : MonoBehaviour
 {
+    /// <summary>
+    /// A hit breaks it: it goes back to the map's pool.
+    /// </summary>
     public void OnHit()
     {
-        throw new System.NotImplementedException();
+        MapManager.Instance.Spawner.Despawn(transform);
     }
 }

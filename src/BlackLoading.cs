@@ -1,4 +1,5 @@
 using System;
+using DG.Tweening;
 using UnityEngine;
 
 public class BlackLoading : MonoBehaviour
@@ -15,6 +16,11 @@ public class BlackLoading : MonoBehaviour
     /// </summary>
     public void Loading(Action atBlack)
     {
-        throw new System.NotImplementedException();
+        var group = GetComponent<CanvasGroup>();
+        group.DOFade(1, 0.3f).OnComplete(() =>
+        {
+            group.DOFade(0, 0.3f);
+            atBlack();
+        });
     }
 }

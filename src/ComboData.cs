@@ -1,7 +1,9 @@
 public class ComboData
 {
+    /// <summary>
+    /// Nothing to prepare: a run's combos are counted by HitControl, whose best StartGame resets.
+    /// </summary>
     public void InitCombo()
     {
-        throw new System.NotImplementedException();
     }
 }

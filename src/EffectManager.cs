@@ -5,7 +5,7 @@ public class EffectManager : MonoBehaviour
 {
     public static EffectManager Instance;
     public SpawnPool Spawner;
-    public Transform EDieEffect1, EDieEffect2, EDieEffect3, BDieEffect, JumpFx, EnemyTakeHit;
+    public Transform EDieEffect1, EDieEffect2, EDieEffect3, BDieEffect, JumpFx, EnemyTakeHit, EnemyAppear;
 
     void Awake()
     {
@@ -14,7 +14,7 @@ public class EffectManager : MonoBehaviour
 
     public void SpawnAppearEffectEnemy(EnemyType type, Vector3 groundPoint)
     {
-        throw new System.NotImplementedException();
+        Spawner.Spawn(EnemyAppear).position = groundPoint;
     }
 
     public void DespawnAll()

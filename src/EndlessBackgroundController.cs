@@ -1,9 +1,15 @@
+using DG.Tweening;
 using UnityEngine;
 
+/// <summary>
+/// The endless mode's background: each new wave scrolls it on by one step.
+/// </summary>
 public class EndlessBackgroundController : MonoBehaviour
 {
+    public float Step = 4;
+
     public void MoveNextWave()
     {
-        throw new System.NotImplementedException();
+        transform.DOMoveX(-Step, EndlessControler.TimeToChangeWave).SetRelative();
     }
 }

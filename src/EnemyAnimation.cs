@@ -11,11 +11,26 @@ public class EnemyAnimation : MonoBehaviour
 
     public void SetIdleState()
     {
-        throw new System.NotImplementedException();
+        Play("Idle", true);
     }
 
+    /// <summary>
+    /// Starts the attack from its beginning, even when it was the last clip played.
+    /// </summary>
     public void SetAttackState()
     {
-        throw new System.NotImplementedException();
+        Ani.AnimationName = null;
+        Play("Attack", false);
+    }
+
+    public void SetRunState()
+    {
+        Play("Run", true);
+    }
+
+    void Play(string name, bool loop)
+    {
+        Ani.loop = loop;
+        Ani.AnimationName = name;
     }
 }

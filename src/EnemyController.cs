@@ -1,3 +1,4 @@
+using DG.Tweening;
 using System.Collections;
 using UnityEngine;
 
@@ -11,20 +12,37 @@ public class EnemyController : Enemy
     public HpBar HpBar;
     public Vector3 HpbarPosition;
     public float AttackDuration;
+    /// <summary>
+    /// What a hit of its attack hitbox takes from the player.
+    /// </summary>
+    public float Dam = 10;
+
+    Coroutine _takeHitCorou;
+
+    /// <summary>
+    /// Each appearance starts fresh, with attacks held until RunEnemyActions has run.
+    /// </summary>
+    public override void OnEnable()
+    {
+        base.OnEnable();
+        State.IsAttaking = State.IsTakeHit = false;
+        State.IsDelayAttack = true;
+        HpBar.UpdateProgress(1);
+        StartCoroutine(RunEnemyActions());
+    }
 
     public virtual IEnumerator RunEnemyActions()
     {
-        throw new System.NotImplementedException();
+        State.IsDelayAttack = false;
+        yield break;
     }
 
     public virtual void StopAttack()
     {
-        throw new System.NotImplementedException();
     }
 
     public virtual void EnableMove()
     {
-        throw new System.NotImplementedException();
     }
 
     /// <summary>
@@ -32,6 +50,60 @@ public class EnemyController : Enemy
     /// </summary>
     public virtual void TriggerEnter(int triggerIndex, Collider2D collider2)
     {
-        throw new System.NotImplementedException();
+        PlayerController.Instance.TakeDam(Dam);
+    }
+
+    public override void HitDam(float dam, bool backDam = false)
+    {
+        if (IsLive)
+        {
+            base.HitDam(dam, backDam);
+            HpBar.UpdateProgress(CurHp / Hp);
+            ItemManager.Instance.SpawnHpUp(transform.position + HpbarPosition, -(int)dam);
+            EffectManager.Instance.Spawner.Spawn(EffectManager.Instance.EnemyTakeHit).position = transform.position;
+        }
+    }
+
+    /// <summary>
+    /// A hit flashes and staggers the enemy where it stands.
+    /// </summary>
+    public override void EnemyHitDamAnimation()
+    {
+        SoundController.PlaySoundEffect(SoundController.Instance.EnemyTakeHit);
+        Ani.Render.material.DOColor(Color.white, "_Black", 0.1f).SetLoops(2, LoopType.Yoyo);
+        EnemyKnockdown(0);
+    }
+
+    /// <summary>
+    /// Stops the attack and throws the enemy point units away from the player; it moves and may
+    /// attack again half a second later.
+    /// </summary>
+    public override void EnemyKnockdown(float point)
+    {
+        if (IsLive)
+        {
+            StopCoroutine(_takeHitCorou);
+            _takeHitCorou = StartCoroutine(TakeHit(point));
+        }
+    }
+
+    IEnumerator TakeHit(float point)
+    {
+        State.IsTakeHit = true;
+        StopAttack();
+        Ani.SetIdleState();
+        Trans.DOMoveX(PlayerTrans.position.x > Trans.position.x ? -point : point, 0.3f).SetRelative(true);
+        yield return new WaitForSeconds(0.5f);
+        State.IsTakeHit = State.IsDelayAttack = false;
+        EnableMove();
+    }
+
+    /// <summary>
+    /// The dead enemy goes back to the pool.
+    /// </summary>
+    public override void EnemyDie()
+    {
+        base.EnemyDie();
+        EnemyManager.Instance.EnemySpawner.Despawn(Trans);
     }
 }

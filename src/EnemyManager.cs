@@ -6,6 +6,11 @@ public class EnemyManager : MonoBehaviour
     public static EnemyManager Instance;
     public SpawnPool EnemySpawner;
     public SpawnPool BulletSpawner;
+    /// <summary>
+    /// The prefabs: one an EnemyType, the bosses by index, and the shots of Enemy3 and Enemy4.
+    /// </summary>
+    public Transform[] Enemies, Bosses;
+    public Transform Bullet3, Bullet4;
 
     void Awake()
     {
@@ -14,7 +19,7 @@ public class EnemyManager : MonoBehaviour
 
     public Transform SpawnEnemy(int type)
     {
-        throw new System.NotImplementedException();
+        return EnemySpawner.Spawn(Enemies[type]);
     }
 
     /// <summary>
@@ -22,17 +27,17 @@ public class EnemyManager : MonoBehaviour
     /// </summary>
     public Transform SpawnBoss(int type)
     {
-        throw new System.NotImplementedException();
+        return EnemySpawner.Spawn(Bosses[type]);
     }
 
     public Transform SpawnBullet3()
     {
-        throw new System.NotImplementedException();
+        return BulletSpawner.Spawn(Bullet3);
     }
 
     public Transform SpawnBullet4()
     {
-        throw new System.NotImplementedException();
+        return BulletSpawner.Spawn(Bullet4);
     }
 
     public void DespawnAllEnemies()

@@ -1,9 +1,19 @@
 using UnityEngine;
 
+/// <summary>
+/// The FIGHT banner: shown for a moment when an arena's fight starts.
+/// </summary>
 public class FightNotify : MonoBehaviour
 {
     public void RunAnimation()
     {
-        throw new System.NotImplementedException();
+        gameObject.SetActive(true);
+        CancelInvoke();
+        Invoke("Hide", 1f);
+    }
+
+    void Hide()
+    {
+        gameObject.SetActive(false);
     }
 }

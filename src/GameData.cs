@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// The player's progress, kept in memory.
 /// </summary>
@@ -13,6 +15,23 @@ public class GameData
     public static int NumSoul;
 
     public ZonePageData ZonePageDt = new ZonePageData();
+
+    /// <summary>
+    /// A new start: ten locked gates a zone, zone 1 open with its first gate unlocked.
+    /// </summary>
+    public GameData()
+    {
+        for (int i = 0; i < NumZone; i++)
+        {
+            var zone = new ZoneInfor { Gates = new List<GateInfor>() };
+            for (int j = 0; j < 10; j++)
+            {
+                zone.Gates.Add(new GateInfor());
+            }
+            ZonePageDt.ZoneData.Add(zone);
+        }
+        ZonePageDt.UnlockZone(0);
+    }
 
     /// <summary>
     /// A negative delta spends souls.

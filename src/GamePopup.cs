@@ -153,6 +153,7 @@ public partial class GamePopup : PageBase
 
     public void SetGamePause()
     {
+        Time.timeScale = 0f;
         ResetPopup();
         PopupPause.SetActive(true);
         Show();
@@ -269,7 +270,7 @@ public partial class GamePopup : PageBase
             else
             {
                 GameController.Zone++;
-                GameController.Level = 1;
+                GameController.Level = 0;
             }
         }
         else

@@ -3,8 +3,18 @@
 /// </summary>
 public partial class GamePopup
 {
+    /// <summary>
+    /// Shows the popup with the level, score, best combo and the level's souls, which go into the
+    /// wallet.
+    /// </summary>
     void ShowResult()
     {
-        throw new System.NotImplementedException();
+        Show();
+        _txtLevelWin.text = string.Format("Level {0} - {1}", GameController.Zone, GameController.Level + 1);
+        _txtScore.text = GameController.Score.ToString();
+        _txtMaxCombo.text = HitControl.MaxHit.ToString();
+        _txtSoul.text = GameController.NumSoul.ToString();
+        _txtDoubleSoul.text = "+20";
+        GameData.AddNumSouls(GameController.NumSoul);
     }
 }

@@ -15,14 +15,10 @@ public class GateItem : MonoBehaviour
         // Gate index comes from sibling order, so reordering children changes which gate data a
         // button reads.
         GateIndex = transform.GetSiblingIndex();
-        UpdateState(0);
-    }
-
-    private void Start()
-    {
         // Zone index is read three levels up the hierarchy, so moving the item in the hierarchy
         // changes it.
         ZoneIndex = transform.parent.parent.parent.GetSiblingIndex();
+        UpdateState(ZoneIndex);
     }
 
     /// <summary>

@@ -92,6 +92,7 @@ public class Intro1 : MonoBehaviour
         else if (_type == 3)
         {
             GameData.FinishTutorial = true;
+            GameController.Instance.StopGame();
             PageManager.Instance.ZonePage.Show();
             Destroy(gameObject);
         }

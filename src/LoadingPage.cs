@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using UnityEngine;
 
 public class LoadingPage : PageBase
 {
@@ -7,6 +9,16 @@ public class LoadingPage : PageBase
     /// </summary>
     public void RunLoading(Action midway, Action done)
     {
-        throw new System.NotImplementedException();
+        Show();
+        StartCoroutine(Run(midway, done));
+    }
+
+    IEnumerator Run(Action midway, Action done)
+    {
+        yield return new WaitForSeconds(0.3f);
+        midway();
+        yield return new WaitForSeconds(0.5f);
+        Hide();
+        done();
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 public class PageManager : MonoBehaviour
@@ -16,20 +17,25 @@ public class PageManager : MonoBehaviour
     public Intro1 Intro1, Intro3, Intro4;
     public GameObject EndLessPrefab;
     public GameObject NumberCoinObj;
+    public GameObject BossDieEffect;
 
     void Awake()
     {
         Instance = this;
     }
 
+    /// <summary>
+    /// Map mode: the zone page gives way to the game page.
+    /// </summary>
     public void StartGame()
     {
-        throw new System.NotImplementedException();
+        ZonePage.Hide();
+        GamePage.Show();
     }
 
     public void StopGame()
     {
-        throw new System.NotImplementedException();
+        GamePage.Hide();
     }
 
     /// <summary>
@@ -37,6 +43,14 @@ public class PageManager : MonoBehaviour
     /// </summary>
     public void ShowBossDieEffect(Action onDone)
     {
-        throw new System.NotImplementedException();
+        StartCoroutine(BossDie(onDone));
+    }
+
+    IEnumerator BossDie(Action onDone)
+    {
+        BossDieEffect.SetActive(true);
+        yield return new WaitForSeconds(1f);
+        BossDieEffect.SetActive(false);
+        onDone();
     }
 }

@@ -5,6 +5,7 @@ public class PlayerBulletManager : MonoBehaviour
 {
     public static PlayerBulletManager Instance;
     public SpawnPool Spawner;
+    public Transform Player1Ulti;
 
     void Awake()
     {

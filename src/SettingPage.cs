@@ -3,8 +3,19 @@
 /// </summary>
 public class SettingPage : PageBase
 {
+    PageBase _back;
+
     public void OpenSetting(PageBase back)
     {
-        throw new System.NotImplementedException();
+        _back = back;
+        back.Hide();
+        Show();
+    }
+
+    public void OnButtonBackClick()
+    {
+        SoundController.Instance.SoundButtonClick();
+        Hide();
+        _back.Show();
     }
 }

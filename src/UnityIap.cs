@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Firebase.Analytics;
 using UnityEngine;
 using UnityEngine.Events;
@@ -40,6 +41,13 @@ public class UnityIap : MonoBehaviour, IStoreListener
 
     public void InitializePurchasing()
     {
+        var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+        UnityIapKey.Soul.Concat(UnityIapKey.Sale).ToList().ForEach(i => builder.AddProduct(i.Key, ProductType.Consumable));
+        // The empty weapon and armour keys only hold slots open; they are not products.
+        UnityIapKey.Weapons.Concat(UnityIapKey.Armors).Where(i => i.Key != "").ToList()
+            .ForEach(i => builder.AddProduct(i.Key, ProductType.NonConsumable));
+        builder.AddProduct(UnityIapKey.RemoveAdsKey, ProductType.NonConsumable);
+        UnityPurchasing.Initialize(this, builder);
     }
 
     public void BuyConsumable(

@@ -3,8 +3,19 @@
 /// </summary>
 public class UpGradePage : PageBase
 {
+    PageBase _back;
+
     public void OpenPage(PageBase back)
     {
-        throw new System.NotImplementedException();
+        _back = back;
+        back.Hide();
+        Show();
+    }
+
+    public void OnButtonBackClick()
+    {
+        SoundController.Instance.SoundButtonClick();
+        Hide();
+        _back.Show();
     }
 }

@@ -66,7 +66,14 @@ namespace DG.Tweening
         {
             Evaluate(_loops - 1, 1);
             DOTween.Remove(this);
-            _onComplete?.Invoke();
+            try
+            {
+                _onComplete?.Invoke();
+            }
+            catch (Exception e)
+            {
+                Host.Report(e);
+            }
         }
 
         void Evaluate(int loop, float f)

@@ -712,6 +712,7 @@ namespace UnityEngine
             {
                 mb.Awoken = true;
                 Message(mb, "Awake");
+                active = mb.gameObject.activeInHierarchy;
             }
             var run = active && mb.Enabled && !mb.Destroyed;
             if (run && !mb.Running)
