@@ -103,6 +103,10 @@ public static class Program
                 s.AppendLine("  [" + b.name + "]" + (b.interactable ? "" : " (off)"));
             }
         }
+        foreach (var t in Host.Active<TMPro.TextMeshPro>())
+        {
+            s.AppendLine("text " + t.name + ": " + t.text);
+        }
         Scene.LookActors(s);
         return s.ToString();
     }

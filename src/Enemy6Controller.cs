@@ -62,7 +62,10 @@ public class Enemy6Controller : EnemyController
     public override void StopAttack()
     {
         State.IsAttaking = false;
-        StopCoroutine(_attackCorou);
+        if (_attackCorou != null)
+        {
+            StopCoroutine(_attackCorou);
+        }
     }
 
     public override void EnableMove()

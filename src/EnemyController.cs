@@ -82,7 +82,10 @@ public class EnemyController : Enemy
     {
         if (IsLive)
         {
-            StopCoroutine(_takeHitCorou);
+            if (_takeHitCorou != null)
+            {
+                StopCoroutine(_takeHitCorou);
+            }
             _takeHitCorou = StartCoroutine(TakeHit(point));
         }
     }

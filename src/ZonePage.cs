@@ -36,6 +36,7 @@ public class ZonePage : PageBase
     public void OnButtonEndlessClick()
     {
         GameController.PlayMode = PlayMode.Endless;
+        Hide();
         GameController.Instance.StartGame();
     }
 }

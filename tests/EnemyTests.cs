@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -93,7 +92,7 @@ public class EnemyTests
         Play.Commands("wait 1");
         Player.transform.position = new Vector3(27, 0);
         Play.Commands("wait 1.5");
-        SceneInforObj.CurScene.Enemies.ForEach(e => e.HitDam(1000));
+        SceneInforObj.CurScene.Enemies.ForEach(e => e.KillEnemy());
         Play.Commands("wait 1");
         Player.transform.position = new Vector3(32, 0);
         Player.CurHp = Player.Hp = 10000;

@@ -129,10 +129,12 @@ public class LevelTests
         Assert.True(Scene.Player.CurHp < hp);
         Map.Find("Barrel").GetComponent<BaseObj>().OnHit();
         Assert.Null(Map.Find("Barrel"));
+        MovePlayer(20);
+        Assert.False(saw.SawObj.gameObject.activeSelf);
     }
 
     [Fact]
-    public void TheShopSpotOpensTheShopOnlyWhileThePlayerIsInside()
+    public void TheShopSpotOpensTheShopOnlyWhileThePlayerIsInsideAndBackClosesIt()
     {
         StartLevel(1, 0);
         var shop = Map.Find("ShopCheckPoint").GetComponent<Animator>();
@@ -143,6 +145,9 @@ public class LevelTests
         Play.Commands("click ShopClickRegion");
         Assert.True(PageManager.Instance.ShopInGamePage.gameObject.activeSelf);
         Assert.False(PageManager.Instance.ControlPage.gameObject.activeSelf);
+        Play.Commands("click Back");
+        Assert.False(PageManager.Instance.ShopInGamePage.gameObject.activeSelf);
+        Assert.True(PageManager.Instance.ControlPage.gameObject.activeSelf);
         MovePlayer(0);
         Assert.Equal("DeactiveShop", shop.CurrentState);
     }
