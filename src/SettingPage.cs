@@ -1,21 +1,7 @@
-/// <summary>
-/// Opens over back, which is shown again on close.
-/// </summary>
-public class SettingPage : PageBase
+public class SettingPage : OverlayPage
 {
-    PageBase _back;
-
     public void OpenSetting(PageBase back)
     {
-        _back = back;
-        back.Hide();
-        Show();
-    }
-
-    public void OnButtonBackClick()
-    {
-        SoundController.Instance.SoundButtonClick();
-        Hide();
-        _back.Show();
+        Open(back);
     }
 }

@@ -1,21 +1,7 @@
-/// <summary>
-/// Opens over back, which is shown again on close.
-/// </summary>
-public class UpGradePage : PageBase
+public class UpGradePage : OverlayPage
 {
-    PageBase _back;
-
     public void OpenPage(PageBase back)
     {
-        _back = back;
-        back.Hide();
-        Show();
-    }
-
-    public void OnButtonBackClick()
-    {
-        SoundController.Instance.SoundButtonClick();
-        Hide();
-        _back.Show();
+        Open(back);
     }
 }

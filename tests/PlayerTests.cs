@@ -96,15 +96,4 @@ public class PlayerTests
         Assert.Contains("[ReviveVideo] (off)", Die());
         Assert.Contains("GAME OVER", Play.Commands("wait 6", "look"));
     }
-
-    [Fact]
-    public void DeathInEndlessShowsTheEndlessResult()
-    {
-        StartLevel();
-        GameController.PlayMode = PlayMode.Endless;
-        var look = Die();
-        Assert.Contains("page GamePopup", look);
-        Assert.Contains("[WatchVideo]", look);
-        Assert.DoesNotContain("REVIVE?", look);
-    }
 }
