@@ -81,8 +81,8 @@ public static class Program
     }
 
     /// <summary>
-    /// The renderer's stand-in: the active pages with their visible texts and buttons, then the
-    /// player and each live enemy.
+    /// The renderer's stand-in: the active pages with their visible texts and buttons in order,
+    /// then the world's texts, the player and each live enemy.
     /// </summary>
     public static string Look()
     {
@@ -93,14 +93,17 @@ public static class Program
             {
                 continue;
             }
-            s.AppendLine("page " + page.name);
-            foreach (var t in page.GetComponentsInChildren<Text>().Where(t => t.enabled && !string.IsNullOrEmpty(t.text)))
+            s.AppendLine("page " + page.name + (page.GetComponent<Animator>() is Animator a ? " (" + a.CurrentState + ")" : ""));
+            foreach (var c in page.GetComponentsInChildren<Behaviour>().Where(c => c.enabled))
             {
-                s.AppendLine("  " + t.name + ": " + t.text);
-            }
-            foreach (var b in page.GetComponentsInChildren<Button>().Where(b => b.enabled))
-            {
-                s.AppendLine("  [" + b.name + "]" + (b.interactable ? "" : " (off)"));
+                if (c is Text t && !string.IsNullOrEmpty(t.text))
+                {
+                    s.AppendLine("  " + t.name + ": " + t.text);
+                }
+                else if (c is Button b)
+                {
+                    s.AppendLine("  [" + b.name + "]" + (b.interactable ? "" : " (off)"));
+                }
             }
         }
         foreach (var t in Host.Active<TMPro.TextMeshPro>())

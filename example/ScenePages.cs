@@ -41,7 +41,7 @@ public static partial class Scene
             {
                 var gate = Ui("Gate" + n, list).AddComponent<GateItem>();
                 var g = gate.transform;
-                Ui("Lock", g, typeof(Image));
+                Text(Ui("Lock", g, typeof(Image)).transform, "Lock", "LOCKED");
                 gate.ImgBg = Ui("ImgBg", g).AddComponent<Image>();
                 gate.TxtLevel = Text(g, "TxtLevel");
                 gate.Connect = (RectTransform)Ui("Connect", g, typeof(Image)).transform;
@@ -115,7 +115,8 @@ public static partial class Scene
         Button(shop.transform, "Back", shop.OnButtonBackClick);
         Button(shop.transform, "Hp1", shop.OnButtonHp1Click);
         Button(shop.transform, "Hp2", shop.OnButtonHp2Click);
-        (Pages.NumberCoinObj = Ui("NumberCoinObj", c)).SetActive(false);
+        (Pages.NumberCoinObj = Ui("NumberCoinObj", c)).AddComponent<NumberCoin>().TxtCoin = Text(Pages.NumberCoinObj.transform, "TxtCoin");
+        Pages.NumberCoinObj.SetActive(false);
         (Pages.BossDieEffect = Ui("BossDieEffect", c)).SetActive(false);
 
         // States "0".."4": a tap steps to the next; the end of the last ends the intro.

@@ -69,7 +69,7 @@ public static partial class Scene
         if (Player.gameObject.activeInHierarchy)
         {
             var p = Player.transform.position;
-            s.AppendLine(string.Format(CultureInfo.InvariantCulture, "player ({0:0.##}, {1:0.##}) hp {2}/{3} anim {4}", p.x, p.y, Player.CurHp, Player.Hp, Player.SpinAni.AnimationName));
+            s.AppendLine(string.Format(CultureInfo.InvariantCulture, "player ({0:0.##;-0.##;0}, {1:0.##;-0.##;0}) hp {2}/{3} anim {4}", p.x, p.y, Player.CurHp, Player.Hp, Player.SpinAni.AnimationName));
         }
     }
 }

@@ -142,7 +142,8 @@ public class LevelTests
         Assert.False(PageManager.Instance.ShopInGamePage.gameObject.activeSelf);
         MovePlayer(6);
         Assert.Equal("ActiveShop", shop.CurrentState);
-        Play.Commands("click ShopClickRegion");
+        GameData.NumSoul = 35;
+        Assert.Contains("TxtCoin: 35", Play.Commands("click ShopClickRegion", "look"));
         Assert.True(PageManager.Instance.ShopInGamePage.gameObject.activeSelf);
         Assert.False(PageManager.Instance.ControlPage.gameObject.activeSelf);
         Play.Commands("click Back");
