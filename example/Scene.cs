@@ -23,9 +23,6 @@ public static partial class Scene
     {
         Host.Reset();
         ResetStatics();
-        LayerMask.Names[GroundLayer] = "Ground";
-        LayerMask.Names[PlayerLayer] = "Player";
-        LayerMask.Names[EnemyLayer] = "Enemy";
         Host.Loading = true;
         Prefabs = new GameObject("Prefabs") { IsPrefab = true };
         Camera = new GameObject("Main Camera", typeof(UnityEngine.Camera), typeof(ProCamera2D), typeof(ProCamera2DShake), typeof(ProCamera2DNumericBoundaries)) { tag = "MainCamera" };

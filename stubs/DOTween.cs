@@ -29,8 +29,6 @@ namespace DG.Tweening
 
         public object target { get; internal set; }
 
-        public bool IsActive() => _active;
-
         /// <summary>Removes the tween; with complete, a finite tween first jumps to its end and calls OnComplete.</summary>
         public void Kill(bool complete = false)
         {

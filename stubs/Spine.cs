@@ -99,7 +99,6 @@ namespace Spine
         public Animation Animation { get; internal set; }
         public float TrackTime { get; set; }
         public bool Loop { get; set; }
-        public float TimeScale { get; set; } = 1;
         // Time in the current cycle up to which events have fired (-1: none yet, so events at 0 fire).
         internal float Last = -1;
     }
@@ -140,8 +139,8 @@ namespace Spine
                     continue;
                 }
                 var d = e.Animation.Duration;
-                var now = Math.Max(e.Last, 0) + delta * e.TimeScale;
-                e.TrackTime += delta * e.TimeScale;
+                var now = Math.Max(e.Last, 0) + delta;
+                e.TrackTime += delta;
                 while (true)
                 {
                     var end = Math.Min(now, d);

@@ -188,8 +188,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled => Enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -239,7 +237,6 @@ namespace UnityEngine
 
         public void CancelInvoke() => Host.Invokes.RemoveAll(i => i.Owner == this);
         public void CancelInvoke(string methodName) => Host.Invokes.RemoveAll(i => i.Owner == this && i.Method == methodName);
-        public bool IsInvoking(string methodName) => Host.Invokes.Any(i => i.Owner == this && i.Method == methodName);
     }
 
     public class Transform : Component, IEnumerable
@@ -260,15 +257,6 @@ namespace UnityEngine
         public Transform GetChild(int index) => Children[index];
         public IEnumerator GetEnumerator() => Children.ToList().GetEnumerator();
         public int GetSiblingIndex() => _parent == null ? 0 : _parent.Children.IndexOf(this);
-
-        public void SetSiblingIndex(int index)
-        {
-            if (_parent != null)
-            {
-                _parent.Children.Remove(this);
-                _parent.Children.Insert(Math.Min(index, _parent.Children.Count), this);
-            }
-        }
 
         public Transform Find(string path)
         {
@@ -484,20 +472,14 @@ namespace UnityEngine
         public static float time => (float)Now;
         public static float unscaledTime => (float)Unscaled;
         public static float deltaTime => Step * timeScale;
-        public static float unscaledDeltaTime => Step;
     }
 
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine("warning: " + message);
         public static void LogError(object message) => Console.WriteLine("error: " + message);
 
         public static void DrawRay(Vector3 start, Vector3 dir, Color color)
-        {
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color)
         {
         }
     }

@@ -73,15 +73,7 @@ namespace UnityEngine
     {
         private Vector3[] _positions = new Vector3[2];
 
-        public int positionCount
-        {
-            get => _positions.Length;
-            set => Array.Resize(ref _positions, value);
-        }
-
         public void SetPosition(int index, Vector3 position) => _positions[index] = position;
-
-        public Vector3 GetPosition(int index) => _positions[index];
     }
 
     public struct AnimatorStateInfo
@@ -171,7 +163,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float orthographicSize { get; set; } = 5;
 
         public static Camera main
         {
@@ -239,11 +230,7 @@ namespace UnityEngine
     {
         public static bool GetMouseButtonDown(int button) => button == 0 && Host.TapFrame == Time.frameCount;
 
-        public static bool GetMouseButton(int button) => GetMouseButtonDown(button);
-
         public static float GetAxisRaw(string axis) => axis == "Horizontal" ? Host.Horizontal : 0;
-
-        public static float GetAxis(string axis) => GetAxisRaw(axis);
     }
 
     public class TextAsset : Object
