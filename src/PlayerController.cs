@@ -27,7 +27,7 @@ public class PlayerController : MonoBehaviour
     public Transform DashAttackEffect;
     public float DefaultGravity;
     public float PlayerDam;
-    public float Hp = 100, CurHp;
+    public float Hp = 300, CurHp;
     public float Speed = 5, DashSpeed = 15, DashTime = 0.3f, DashDelay = 0.3f, KnockSpeed = 4, StepLength = 0.3f, AttackRange = 1;
     public bool IsGround;
     public bool IsUlti;

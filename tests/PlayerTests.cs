@@ -20,7 +20,7 @@ public class PlayerTests
 
     static string Die()
     {
-        P.TakeDam(100);
+        P.TakeDam(300);
         return Play.Commands("wait 1", "look");
     }
 
@@ -65,12 +65,12 @@ public class PlayerTests
         Play.Commands("hold right 1");
         P.Dash();
         P.TakeDam(50);
-        Assert.Equal(100, P.CurHp);
+        Assert.Equal(300, P.CurHp);
         PlayerController.KnockdownToLeft = PlayerController.Knowndown = true;
         Play.Commands("wait 1");
         var x = X;
         P.TakeDam(30);
-        Assert.Contains("hp 70/100 anim Knockdown", Play.Commands("wait 0.5", "look"));
+        Assert.Contains("hp 270/300 anim Knockdown", Play.Commands("wait 0.5", "look"));
         Assert.True(X < x - 1);
         Assert.Contains("anim Idle", Play.Commands("wait 1", "look"));
 
@@ -88,11 +88,11 @@ public class PlayerTests
                 Assert.Contains("TxtReviveCost: " + cost, Die());
             }
             var souls = GameData.NumSoul;
-            Assert.Contains("hp 100/100", Play.Commands("click ReviveSoul", "look"));
+            Assert.Contains("hp 300/300", Play.Commands("click ReviveSoul", "look"));
             Assert.Equal(souls - cost, GameData.NumSoul);
         }
         Die();
-        Assert.Contains("hp 100/100", Play.Commands("click ReviveVideo", "look"));
+        Assert.Contains("hp 300/300", Play.Commands("click ReviveVideo", "look"));
         Assert.Contains("[ReviveVideo] (off)", Die());
         Assert.Contains("GAME OVER", Play.Commands("wait 6", "look"));
     }
