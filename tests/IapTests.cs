@@ -29,7 +29,7 @@ public class IapTests
         }
         Assert.True(freed);
         Assert.Equal(2, failed);
-        Assert.Contains("analytics: iap buy_failed com.overdrive.pack1", log.ToString());
+        Assert.Contains("analytics: iap buy_failed " + UnityIapKey.Soul[0].Key, log.ToString());
     }
 
     [Fact]
