@@ -127,8 +127,10 @@ public static partial class Scene
         f.SetValue(target, value);
     }
 
+    public static Spine.Animation Clip(string name, float duration, params (float, string)[] events) => new Spine.Animation(name, duration, events);
+
     /// <summary>
-    /// A placeholder skeleton: each animation a name, a duration and its timed events.
+    /// A placeholder skeleton: each animation (Clip) a name, a duration and its timed events.
     /// </summary>
     public static SkeletonAnimation Skeleton(GameObject go, params Spine.Animation[] animations)
     {

@@ -10,7 +10,6 @@ public static partial class Scene
 {
     static partial void BuildPlayer()
     {
-        Spine.Animation A(string name, float duration, params (float, string)[] events) => new Spine.Animation(name, duration, events);
         var go = Obj("Player", null, typeof(Rigidbody2D), typeof(PlayerController), typeof(CharacterJump), typeof(PlayerAnimationTrigger));
         go.tag = "Player";
         go.layer = PlayerLayer;
@@ -29,10 +28,10 @@ public static partial class Scene
         Player.AnimName.DashAttack = "DashAttack";
         Player.AnimName.Knockdown = "Knockdown";
         (float, string) cancel = (0.2f, "Cancel"), end = (0.4f, "End");
-        Player.SpinAni = Skeleton(go, A("Idle", 1), A("Run", 0.6f), A("JumpUp", 0.4f), A("JumpDown", 0.4f), A("Take", 0.3f),
-            A("Knockdown", 0.8f), A("StandUp", 0.4f), A("Dash", 0.3f), A("Ulti", 1), A("X-X-D", 0.5f), A("X-X-H-X-End", 0.5f),
-            A("Attack1", 0.4f, cancel, end), A("Attack2", 0.4f, cancel, end), A("Attack3", 0.4f, cancel, end), A("JumpAttack", 0.4f, cancel, end),
-            A("DashAttack", 0.5f, (0.1f, "Step"), (0.2f, "Dam"), (0.3f, "Step"), (0.5f, "End")));
+        Player.SpinAni = Skeleton(go, Clip("Idle", 1), Clip("Run", 0.6f), Clip("JumpUp", 0.4f), Clip("JumpDown", 0.4f), Clip("Take", 0.3f),
+            Clip("Knockdown", 0.8f), Clip("StandUp", 0.4f), Clip("Dash", 0.3f), Clip("Ulti", 1), Clip("X-X-D", 0.5f), Clip("X-X-H-X-End", 0.5f),
+            Clip("Attack1", 0.4f, cancel, end), Clip("Attack2", 0.4f, cancel, end), Clip("Attack3", 0.4f, cancel, end), Clip("JumpAttack", 0.4f, cancel, end),
+            Clip("DashAttack", 0.5f, (0.1f, "Step"), (0.2f, "Dam"), (0.3f, "Step"), (0.5f, "End")));
         var jump = go.GetComponent<CharacterJump>();
         jump.JumpForce = 14;
         var trigger = go.GetComponent<PlayerAnimationTrigger>();

@@ -1,5 +1,5 @@
 // Stand-in for ProCamera2D (Com.LuisPedroFonseca.ProCamera2D): a camera that follows its targets
-// inside numeric boundaries, trigger areas that report a target entering, shake presets by index.
+// inside numeric boundaries, trigger areas that report a target entering; shakes draw nothing.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -55,18 +55,16 @@ namespace Com.LuisPedroFonseca.ProCamera2D
         }
     }
 
+    // A shake only moves the rendered view, which the stand-in does not draw.
     public class ProCamera2DShake : MonoBehaviour
     {
-        public int LastPreset = -1;
-        public bool IsShaking;
-
         public void Shake(int presetIndex)
         {
-            LastPreset = presetIndex;
-            IsShaking = true;
         }
 
-        public void StopShaking() => IsShaking = false;
+        public void StopShaking()
+        {
+        }
     }
 
     public class ProCamera2DNumericBoundaries : MonoBehaviour

@@ -109,14 +109,11 @@ namespace Spine
         readonly Dictionary<int, TrackEntry> _tracks = new Dictionary<int, TrackEntry>();
         public event TrackEntryDelegate Start;
         public event TrackEntryEventDelegate Event;
-        public event TrackEntryDelegate Complete;
 
         public AnimationState(Skeleton skeleton) => _skeleton = skeleton;
 
         public TrackEntry GetCurrent(int track) => _tracks.TryGetValue(track, out var e) ? e : null;
         public void ClearTrack(int track) => _tracks.Remove(track);
-
-        public TrackEntry SetAnimation(int track, string name, bool loop) => SetAnimation(track, name, loop, true);
 
         internal TrackEntry SetAnimation(int track, string name, bool loop, bool raise)
         {
@@ -129,7 +126,7 @@ namespace Spine
             return e;
         }
 
-        /// <summary>Advances every track by delta seconds, raising events, then Complete at each end.</summary>
+        /// <summary>Advances every track by delta seconds, raising the events it passes.</summary>
         public void Update(float delta)
         {
             foreach (var track in new List<int>(_tracks.Keys))
@@ -155,16 +152,7 @@ namespace Spine
                             }
                         }
                     }
-                    var completed = e.Last < d && now >= d;
                     e.Last = end;
-                    if (completed)
-                    {
-                        Complete?.Invoke(e);
-                        if (GetCurrent(track) != e)
-                        {
-                            goto next;
-                        }
-                    }
                     if (!e.Loop || d <= 0 || now < d)
                     {
                         break;
@@ -227,7 +215,7 @@ namespace Spine.Unity
                 }
                 else
                 {
-                    state.SetAnimation(0, value, loop);
+                    state.SetAnimation(0, value, loop, true);
                 }
             }
         }
