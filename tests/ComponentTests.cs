@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -212,12 +211,7 @@ public class ComponentTests
     {
         Host.Reset();
         var popup = new GameObject("Popup").AddComponent<GamePopup>();
-        var old = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        popup.TestFibonasi();
-        Console.SetOut(old);
-        var terms = log.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
+        var terms = Play.Printed(popup.TestFibonasi).Split('\n', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
         Assert.Equal(30, terms.Count);
         Assert.Equal(new[] { 50, 100, 150, 250, 400 }, terms.Take(5));
         Assert.All(Enumerable.Range(2, 28), i => Assert.Equal(terms[i - 1] + terms[i - 2], terms[i]));

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -12,24 +10,17 @@ public class IapTests
     public void AnUnpaidBuyFailsAndFreesTheNextBuy()
     {
         Play.Start();
-        var old = Console.Out;
-        var log = new StringWriter();
         var failed = 0;
         var freed = false;
-        Console.SetOut(log);
-        try
+        var log = Play.Printed(() =>
         {
             UnityIap.Instance.BuyConsumable(UnityIapKey.Soul[0].Key, null, () => failed++);
             freed = !UnityIap.Instance.IsRequesting;
             UnityIap.Instance.BuyConsumable(UnityIapKey.Soul[0].Key, null, () => failed++);
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
+        });
         Assert.True(freed);
         Assert.Equal(2, failed);
-        Assert.Contains("analytics: iap buy_failed " + UnityIapKey.Soul[0].Key, log.ToString());
+        Assert.Contains("analytics: iap buy_failed " + UnityIapKey.Soul[0].Key, log);
     }
 
     [Fact]

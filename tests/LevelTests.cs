@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -21,18 +19,7 @@ public class LevelTests
         Play.Start();
         GameController.Zone = zone;
         GameController.Level = level;
-        var old = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            Scene.Game.StartGame();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        return log + Play.Commands("wait 2");
+        return Play.Printed(() => Scene.Game.StartGame(false)) + Play.Commands("wait 2");
     }
 
     static void MovePlayer(float x, float y = 1)

@@ -15,15 +15,26 @@ public static class Play
 
     public static string Commands(params string[] lines)
     {
-        var old = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
-        try
+        return Printed(() =>
         {
             foreach (var line in lines)
             {
                 Program.Run(line);
             }
+        });
+    }
+
+    /// <summary>
+    /// What the action printed.
+    /// </summary>
+    public static string Printed(Action action)
+    {
+        var old = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            action();
         }
         finally
         {
