@@ -40,6 +40,18 @@ public class Boss1Controller : BossController
     }
 
     /// <summary>
+    /// A boss that dies in mid-sweep hides its lasers with the stopped attack.
+    /// </summary>
+    public override void EnemyDie()
+    {
+        base.EnemyDie();
+        foreach (var lazer in Lazers)
+        {
+            lazer.gameObject.SetActive(false);
+        }
+    }
+
+    /// <summary>
     /// The hands' attack clip, then the lasers sweeping from -MaxAngle to MaxAngle (mirrored) over LazerTime, each
     /// followed by Delay.
     /// </summary>

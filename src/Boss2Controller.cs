@@ -12,6 +12,15 @@ public class Boss2Controller : BossController
     public int NumHand = 3, NumMissle = 3;
     public float LazerTime = 3, MaxAngle = 60, Delay = 1;
 
+    /// <summary>
+    /// A boss that dies in mid-sweep hides its laser with the stopped attack.
+    /// </summary>
+    public override void EnemyDie()
+    {
+        base.EnemyDie();
+        Lazer.gameObject.SetActive(false);
+    }
+
     public override IEnumerator Attack()
     {
         while (true)

@@ -25,7 +25,7 @@ public class EnemyController : Enemy
     public override void OnEnable()
     {
         base.OnEnable();
-        State.IsAttaking = State.IsTakeHit = false;
+        State.IsAttaking = State.IsTakeHit = State.IsNear = false;
         State.IsDelayAttack = true;
         HpBar.UpdateProgress(1);
         StartCoroutine(RunEnemyActions());
@@ -75,8 +75,8 @@ public class EnemyController : Enemy
     }
 
     /// <summary>
-    /// Stops the attack and throws the enemy point units away from the player; it moves and may
-    /// attack again half a second later.
+    /// Stops the attack and throws the enemy point units away from the player, no further than
+    /// against the arena's walls; it moves and may attack again half a second later.
     /// </summary>
     public override void EnemyKnockdown(float point)
     {
@@ -95,7 +95,8 @@ public class EnemyController : Enemy
         State.IsTakeHit = true;
         StopAttack();
         Ani.SetIdleState();
-        Trans.DOMoveX(PlayerTrans.position.x > Trans.position.x ? -point : point, 0.3f).SetRelative(true);
+        var x = Trans.position.x + (PlayerTrans.position.x > Trans.position.x ? -point : point);
+        Trans.DOMoveX(Mathf.Clamp(x, PlayerController.LimitLeftPos + 1, PlayerController.LimitRightPos - 1), 0.3f);
         yield return new WaitForSeconds(0.5f);
         State.IsTakeHit = State.IsDelayAttack = false;
         EnableMove();

@@ -45,10 +45,14 @@ public class PlayerController : MonoBehaviour
 
     /// <summary>
     /// Walks on the horizontal axis when no action holds the player, plays the idle, run or jump
-    /// clip that fits, and keeps x within the limits.
+    /// clip that fits, and keeps x within the limits. Input is ignored while time is stopped.
     /// </summary>
     void Update()
     {
+        if (Time.timeScale == 0)
+        {
+            return;
+        }
         var h = Input.GetAxisRaw("Horizontal");
         // Only a body that is not rising can stand, so the frame after a jump does not land it.
         IsGround = Rigid.velocity.y <= 0 && Physics2D.Raycast(transform.position + Vector3.up * 0.1f, Vector2.down, 0.2f, GroundMask).collider != null;
@@ -79,7 +83,7 @@ public class PlayerController : MonoBehaviour
     {
         StopAttack();
         CurHp = Hp;
-        State.IsTakeHit = State.IsKnowndown = false;
+        State.IsTakeHit = State.IsKnowndown = IsLockDashAndJump = false;
         Rigid.velocity = Vector2.zero;
         AnimName.GetDuration();
         Play(AnimName.Idle);
@@ -207,8 +211,9 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Ignored while dashing. A knockdown (or the killing hit) throws the player away from the hit
-    /// and stands it up again; at 0 HP the game offers the revive, or in endless its result.
+    /// Ignored while dashing. Jump and dash are locked until the hit is over. A knockdown throws
+    /// the player away from the hit (the killing hit, away from the side it faces) and stands it up
+    /// again; at 0 HP the game offers the revive, or in endless its result.
     /// </summary>
     public void TakeDam(float dam)
     {
@@ -221,8 +226,9 @@ public class PlayerController : MonoBehaviour
         StopAttack();
         CurHp -= dam;
         PageManager.Instance.GamePage.UpdateHp(CurHp / Hp);
-        State.IsTakeHit = true;
+        State.IsTakeHit = IsLockDashAndJump = true;
         State.IsKnowndown = knock || CurHp <= 0;
+        KnockdownToLeft = knock ? KnockdownToLeft : !IsFacingLeft;
         StartCoroutine(RunTakeDam());
     }
 
@@ -257,7 +263,7 @@ public class PlayerController : MonoBehaviour
             Play(AnimName.StandUp);
             yield return new WaitForSeconds(GameHelper.GetAnimationLeng(SpinAni, AnimName.StandUp));
         }
-        State.IsTakeHit = State.IsKnowndown = false;
+        State.IsTakeHit = State.IsKnowndown = IsLockDashAndJump = false;
     }
 
     /// <summary>
