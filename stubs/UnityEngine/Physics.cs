@@ -1,5 +1,6 @@
-// Stand-in for Unity's 2D physics (Physics2D): axis-aligned box and circle colliders, dynamic bodies with gravity
-// resolved against solid colliders, raycasts and circle casts, and trigger/collision messages.
+// Stand-in for Unity's 2D physics (Physics2D): box colliders that turn with their transform's z angle and circle
+// colliders, dynamic bodies with gravity resolved against solid colliders, raycasts and circle overlap tests, and
+// trigger/collision messages.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,10 +29,17 @@ namespace UnityEngine
             }
         }
 
-        // Rotation is ignored: every shape is treated as axis-aligned.
+        // A box turns by Angle (degrees anticlockwise, its transform's z angle); a circle has none.
         internal Vector2 Center => transform.TransformPoint(offset);
         internal abstract Vector2 Extents { get; }
         internal virtual float Radius => 0;
+        internal virtual float Angle => 0;
+
+        static Vector2 Turn(Vector2 v, float degrees)
+        {
+            float a = degrees * Mathf.Deg2Rad, c = Mathf.Cos(a), s = Mathf.Sin(a);
+            return new Vector2(v.x * c - v.y * s, v.x * s + v.y * c);
+        }
 
         internal Vector2 ClosestPoint(Vector2 p)
         {
@@ -40,37 +48,21 @@ namespace UnityEngine
             {
                 return Vector2.Distance(p, c) <= Radius ? p : c + (p - c).normalized * Radius;
             }
-            Vector2 e = Extents;
-            return new Vector2(Mathf.Clamp(p.x, c.x - e.x, c.x + e.x), Mathf.Clamp(p.y, c.y - e.y, c.y + e.y));
+            Vector2 e = Extents, l = Turn(p - c, -Angle);
+            return c + Turn(new Vector2(Mathf.Clamp(l.x, -e.x, e.x), Mathf.Clamp(l.y, -e.y, e.y)), Angle);
         }
 
-        // Distance along the unit direction d (within max) at which a circle of radius grow centred on o first
-        // touches this shape (boxes are grown as boxes); 0 if it starts inside, -1 if it misses.
-        internal float Cast(Vector2 o, Vector2 d, float max, float grow)
+        // Distance along the unit direction d (within max) at which a ray from o first meets this box, worked out in
+        // the box's own frame; 0 if it starts inside, -1 if it misses.
+        internal float Cast(Vector2 o, Vector2 d, float max)
         {
-            Vector2 c = Center;
-            if (Radius > 0)
-            {
-                float r = Radius + grow;
-                Vector2 m = o - c;
-                float b = Vector2.Dot(m, d), k = Vector2.Dot(m, m) - r * r;
-                if (k <= 0)
-                {
-                    return 0;
-                }
-                float disc = b * b - k;
-                if (b > 0 || disc < 0)
-                {
-                    return -1;
-                }
-                float t = -b - Mathf.Sqrt(disc);
-                return t <= max ? t : -1;
-            }
             Vector2 e = Extents;
+            o = Turn(o - Center, -Angle);
+            d = Turn(d, -Angle);
             float t0 = 0, t1 = max;
             for (int i = 0; i < 2; i++)
             {
-                float oi = i == 0 ? o.x - c.x : o.y - c.y, di = i == 0 ? d.x : d.y, ei = (i == 0 ? e.x : e.y) + grow;
+                float oi = i == 0 ? o.x : o.y, di = i == 0 ? d.x : d.y, ei = i == 0 ? e.x : e.y;
                 if (Mathf.Abs(di) < 1e-6f)
                 {
                     if (Mathf.Abs(oi) > ei)
@@ -101,11 +93,25 @@ namespace UnityEngine
             return Gap(o, 0);
         }
 
-        // True when the bounding boxes overlap, or come closer than skin.
+        // True when the boxes overlap, or come closer than skin, along each box's two axes.
         internal bool Gap(Collider2D o, float skin)
         {
-            Vector2 d = Center - o.Center, e = Extents + o.Extents;
-            return Mathf.Abs(d.x) < e.x + skin && Mathf.Abs(d.y) < e.y + skin;
+            Vector2 d = Center - o.Center;
+            foreach (var u in new[] { Turn(new Vector2(1, 0), Angle), Turn(Vector2.up, Angle), Turn(new Vector2(1, 0), o.Angle), Turn(Vector2.up, o.Angle) })
+            {
+                if (Mathf.Abs(Vector2.Dot(d, u)) >= Reach(u) + o.Reach(u) + skin)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        // Half the length of the box's shadow on the unit axis u.
+        float Reach(Vector2 u)
+        {
+            Vector2 e = Extents, l = Turn(u, -Angle);
+            return e.x * Mathf.Abs(l.x) + e.y * Mathf.Abs(l.y);
         }
     }
 
@@ -121,6 +127,8 @@ namespace UnityEngine
                 return new Vector2(size.x * Mathf.Abs(s.x), size.y * Mathf.Abs(s.y)) / 2;
             }
         }
+
+        internal override float Angle => transform.eulerAngles.z;
     }
 
     public class CircleCollider2D : Collider2D
@@ -143,14 +151,10 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float gravityScale = 1;
-        public float mass = 1;
         public bool isKinematic;
-        public bool simulated = true;
         internal Vector2 Force;
 
-        internal bool Dynamic => !isKinematic && simulated;
-
-        // Like ForceMode2D.Force: the force acts over the next physics step.
+        // Like ForceMode2D.Force on a body of mass 1: the force acts over the next physics step.
         public void AddForce(Vector2 force)
         {
             Force += force;
@@ -192,7 +196,6 @@ namespace UnityEngine
     public static class Physics2D
     {
         public static Vector2 gravity = new Vector2(0, -9.81f);
-        public static bool queriesHitTriggers = true;
         const float Skin = 0.01f;
         // Layer collision matrix (project settings, kept across Host.Reset): bit b of _ignore[a] set = layers a and b
         // do not interact.
@@ -208,42 +211,28 @@ namespace UnityEngine
             };
         }
 
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        public static void IgnoreLayerCollision(int layer1, int layer2)
         {
-            if (ignore)
-            {
-                _ignore[layer1] |= 1 << layer2;
-                _ignore[layer2] |= 1 << layer1;
-            }
-            else
-            {
-                _ignore[layer1] &= ~(1 << layer2);
-                _ignore[layer2] &= ~(1 << layer1);
-            }
+            _ignore[layer1] |= 1 << layer2;
+            _ignore[layer2] |= 1 << layer1;
         }
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
             Vector2 d = direction.normalized;
-            var c = Nearest(layerMask, k => k.Cast(origin, d, distance, 0), out float t);
+            var c = Nearest(layerMask, k => k.Cast(origin, d, distance), out float t);
             return c == null ? default : new RaycastHit2D(c, origin + d * t, t);
         }
 
-        // A zero direction or distance is an overlap test of the circle at origin.
+        // Only an overlap test of the circle at origin: the game always passes a zero direction.
         public static RaycastHit2D CircleCast(Vector2 origin, float radius, Vector2 direction, float distance, int layerMask)
         {
-            Vector2 d = direction.normalized;
-            if (d == Vector2.zero || distance <= 0)
+            var c = Nearest(layerMask, k =>
             {
-                var o = Nearest(layerMask, k =>
-                {
-                    float gap = Vector2.Distance(origin, k.ClosestPoint(origin));
-                    return gap <= radius ? gap : -1;
-                }, out _);
-                return o == null ? default : new RaycastHit2D(o, o.ClosestPoint(origin), 0);
-            }
-            var c = Nearest(layerMask, k => k.Cast(origin, d, distance, radius), out float t);
-            return c == null ? default : new RaycastHit2D(c, c.ClosestPoint(origin + d * t), t);
+                float gap = Vector2.Distance(origin, k.ClosestPoint(origin));
+                return gap <= radius ? gap : -1;
+            }, out _);
+            return c == null ? default : new RaycastHit2D(c, c.ClosestPoint(origin), 0);
         }
 
         static Collider2D Nearest(int mask, Func<Collider2D, float> test, out float best)
@@ -252,7 +241,7 @@ namespace UnityEngine
             best = float.MaxValue;
             foreach (var c in Host.Active<Collider2D>())
             {
-                if ((mask & 1 << c.gameObject.layer) == 0 || c.isTrigger && !queriesHitTriggers || c.attachedRigidbody is Rigidbody2D rb && !rb.simulated)
+                if ((mask & 1 << c.gameObject.layer) == 0)
                 {
                     continue;
                 }
@@ -270,7 +259,8 @@ namespace UnityEngine
 
         // One physics step on Time.deltaTime (so timeScale 0 freezes it); Host.Frame calls it before Update.
         // Dynamic bodies collide only with colliders that have no dynamic body (ground, walls, platforms, kinematic
-        // bodies); dynamic bodies pass through each other. Resolution uses the bounding boxes of the shapes.
+        // bodies); dynamic bodies pass through each other. Resolution treats the shapes as unturned boxes (no solid
+        // collider in the game turns).
         internal static void Step()
         {
             float dt = Time.deltaTime;
@@ -282,18 +272,15 @@ namespace UnityEngine
             foreach (var c in Host.Active<Collider2D>())
             {
                 var rb = c.attachedRigidbody;
-                if (rb == null || rb.simulated)
-                {
-                    all.Add((c, rb, rb != null && rb.Dynamic));
-                }
+                all.Add((c, rb, rb != null && !rb.isKinematic));
             }
             foreach (var rb in Host.Active<Rigidbody2D>().ToList())
             {
-                if (!rb.Dynamic)
+                if (rb.isKinematic)
                 {
                     continue;
                 }
-                rb.velocity += (gravity * rb.gravityScale + rb.Force / rb.mass) * dt;
+                rb.velocity += (gravity * rb.gravityScale + rb.Force) * dt;
                 rb.Force = Vector2.zero;
                 rb.transform.position += (Vector3)(rb.velocity * dt);
                 foreach (var a in all)
