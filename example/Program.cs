@@ -46,6 +46,12 @@ public static class Program
             case "look":
                 Console.Write(Look());
                 break;
+            case "restart":
+                // The player quits and starts the game again: a new scene and first static values;
+                // PlayerPrefs keep theirs.
+                Scene.Build();
+                Host.Frame();
+                break;
             case "seed":
                 UnityEngine.Random.InitState((int)Number(words[1]));
                 break;

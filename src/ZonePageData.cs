@@ -1,11 +1,13 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
-/// Zones and gates; indices are zero-based.
+/// Zones and gates; indices are zero-based. Each unlock saves them to PlayerPrefs.
 /// </summary>
 [System.Serializable]
 public class ZonePageData
 {
+    public const string PrefKey = "ZonePageDt";
     public List<ZoneInfor> ZoneData = new List<ZoneInfor>();
 
     public GateInfor GetGateInfor(int zone, int gate)
@@ -16,6 +18,7 @@ public class ZonePageData
     public void UnlockGate(int zone, int gate)
     {
         ZoneData[zone].Gates[gate].GateState = 1;
+        Save();
     }
 
     /// <summary>
@@ -28,5 +31,11 @@ public class ZonePageData
         {
             ZoneData[zone].Gates[0].GateState = 1;
         }
+        Save();
+    }
+
+    void Save()
+    {
+        PlayerPrefs.SetString(PrefKey, JsonUtility.ToJson(this));
     }
 }

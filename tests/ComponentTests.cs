@@ -144,7 +144,7 @@ public class ComponentTests
     [Fact]
     public void PopupBuyConfirmBuysOnlyOnYesAndClosesOnBoth()
     {
-        Scene.Build();
+        Play.Start();
         var bought = 0;
         var yes = new GameObject("Yes").AddComponent<PopupBuyConfirm>();
         var no = new GameObject("No").AddComponent<PopupBuyConfirm>();
@@ -170,7 +170,7 @@ public class ComponentTests
     [Fact]
     public void PlayEffectByFrameSpawnsItsEffectWhenTheClipReachesTheFrame()
     {
-        Scene.Build();
+        Play.Start();
         var hero = new GameObject("Hero");
         hero.transform.localScale = new Vector3(-1, 1, 1);
         hero.transform.position = new Vector3(2, 0, 0);

@@ -46,6 +46,15 @@ public class PagesTests
         o = Play.Commands("click Back", "click Start", "wait 1", "look");
         Assert.Contains("page Intro1", o);
         Assert.DoesNotContain("page StartPage", o);
+        // Saved progress outlives a restart: Start then skips the intros.
+        GameData.FinishTutorial = true;
+        GameData.AddNumSouls(5);
+        GameData.Instance.ZonePageDt.UnlockGate(0, 1);
+        o = Play.Commands("restart", "click Start", "wait 1", "look");
+        Assert.Contains("page ZonePage", o);
+        Assert.DoesNotContain("page Intro1", o);
+        Assert.False(Locked(0, 1));
+        Assert.Equal(5, GameData.NumSoul);
     }
 
     [Fact]

@@ -6,8 +6,12 @@ using System.IO;
 /// </summary>
 public static class Play
 {
+    /// <summary>
+    /// A new game: PlayerPrefs cleared, then the scene built.
+    /// </summary>
     public static string Start(params string[] lines)
     {
+        UnityEngine.PlayerPrefs.DeleteAll();
         Scene.Build();
         UnityEngine.Host.Frame();
         return Commands(lines);
