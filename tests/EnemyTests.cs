@@ -54,6 +54,7 @@ public class EnemyTests
         Assert.Equal(0, GameController.NumberOfEnermyOfWave);
         Assert.False(e.gameObject.activeSelf);
         Assert.DoesNotContain("enemy Enemy", Play.Commands("look"));
+        Assert.False(Spawn(type, 8).GetComponent<EnemyController>().State.IsNear, "the pooled enemy kept its last life's state");
     }
 
     [Fact]
@@ -65,6 +66,8 @@ public class EnemyTests
         Assert.Contains("hp 40/60", Play.Commands("look"));
         Assert.Equal(40f / 60, e1.GetComponent<EnemyController>().HpBar.transform.localScale.x, 3);
         Assert.Contains(Host.Active<TextMesh>(), t => t.text.StartsWith("-"));
+        e1.EnemyKnockdown(40);
+        Assert.Contains("enemy Enemy1Controller (29, 0)", Play.Commands("wait 0.5", "look"));
         e1.KillEnemy();
         var e2 = Spawn(1, 1.5f);
         Play.Commands("wait 0.1", "click Attack", "wait 0.1");
@@ -101,6 +104,7 @@ public class EnemyTests
         Play.Commands("wait 6");
         Assert.True(Player.CurHp < Player.Hp, "the boss did not hurt the player");
         SceneInforObj.CurScene.Enemies[0].HitDam(2000);
+        Assert.DoesNotContain(Host.Active<Transform>(), t => t.name == "Lazer");
         var look = Play.Commands("wait 8", "look");
         Assert.DoesNotContain("enemy", look);
         Assert.Equal(0, GameController.NumberOfEnermyOfWave);

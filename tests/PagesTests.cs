@@ -137,8 +137,9 @@ public class PagesTests
     public void PauseStopsTimeUntilContinue()
     {
         StartFromZonePage("Gate1_1");
-        var o = Play.Commands("click Pause", "look");
+        var o = Play.Commands("click Pause", "hold left 0.5", "look");
         Assert.Equal(0, Time.timeScale);
+        Assert.Contains("player (0, 0) hp 300/300 anim Idle", o);
         Assert.Contains("TxtLevel: Level 1 - 1", o);
         Assert.DoesNotContain("page ControlPage", o);
         o = Play.Commands("click Continue", "look");

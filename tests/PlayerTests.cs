@@ -66,15 +66,17 @@ public class PlayerTests
         P.Dash();
         P.TakeDam(50);
         Assert.Equal(300, P.CurHp);
-        PlayerController.KnockdownToLeft = PlayerController.Knowndown = true;
+        PlayerController.Knowndown = true;
         Play.Commands("wait 1");
         var x = X;
         P.TakeDam(30);
-        Assert.Contains("hp 270/300 anim Knockdown", Play.Commands("wait 0.5", "look"));
-        Assert.True(X < x - 1);
+        Assert.Contains("hp 270/300 anim Knockdown", Play.Commands("click Jump", "wait 0.5", "look"));
+        Assert.True(X > x + 1);
         Assert.Contains("anim Idle", Play.Commands("wait 1", "look"));
 
+        x = X;
         var look = Die();
+        Assert.True(X < x - 1, "the killing blow threw the player the way it faces");
         Assert.Contains("TxtCountDown: 5", look);
         Assert.Contains("TxtReviveCost: 50", look);
         Assert.DoesNotContain("player", look);
