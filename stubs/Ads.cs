@@ -1,7 +1,7 @@
-// Stand-in for the game's ad service (API) and its Android ad plugin (UnityEngine.AndroidJavaClass): calls print themselves.
+// Stand-in for the game's ad service (API) and its Android ad plugin (UnityEngine.AndroidJavaClass): calls print themselves;
+// a video reports its end only to the object whose click asked for it.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 public static class API
@@ -26,7 +26,7 @@ namespace UnityEngine
     public class AndroidJavaClass
     {
         const float VideoLength = 1;
-        static readonly List<float> _videoEnds = new List<float>();
+        static readonly List<(float End, GameObject Asker)> _videos = new List<(float, GameObject)>();
         readonly string _className;
 
         public AndroidJavaClass(string className)
@@ -39,29 +39,29 @@ namespace UnityEngine
             Console.WriteLine($"android: {_className}.{method}");
             if (method == "onShowVideo")
             {
-                if (_videoEnds.Count == 0)
+                if (_videos.Count == 0)
                 {
                     Host.LateTick += Tick;
                     Host.Cleared += Clear;
                 }
-                _videoEnds.Add(Time.unscaledTime + VideoLength);
+                _videos.Add((Time.unscaledTime + VideoLength, Host.Clicked));
             }
         }
 
-        // A finished video is reported as the plugin does: "OnWatchVideoComplete" to every active object whose scripts have it.
+        // A finished video is reported as the plugin does: "OnWatchVideoComplete" to the object whose click
+        // (OnMouseDown) asked for it, if it is still active; a video started from a button gets no reply.
         static void Tick()
         {
-            while (_videoEnds.Count > 0 && _videoEnds[0] <= Time.unscaledTime + 1e-4f)
+            while (_videos.Count > 0 && _videos[0].End <= Time.unscaledTime + 1e-4f)
             {
-                _videoEnds.RemoveAt(0);
-                var targets = Host.Active<MonoBehaviour>().Where(m => Host.FindMethod(m.GetType(), "OnWatchVideoComplete") != null)
-                    .Select(m => m.gameObject).Distinct().ToList();
-                foreach (var go in targets)
+                var asker = _videos[0].Asker;
+                _videos.RemoveAt(0);
+                if (asker != null && asker.activeInHierarchy)
                 {
-                    go.SendMessage("OnWatchVideoComplete");
+                    asker.SendMessage("OnWatchVideoComplete");
                 }
             }
-            if (_videoEnds.Count == 0)
+            if (_videos.Count == 0)
             {
                 Clear();
             }
@@ -69,7 +69,7 @@ namespace UnityEngine
 
         static void Clear()
         {
-            _videoEnds.Clear();
+            _videos.Clear();
             Host.LateTick -= Tick;
             Host.Cleared -= Clear;
         }

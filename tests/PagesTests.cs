@@ -107,7 +107,8 @@ public class PagesTests
         GameController.NumSoul = 7;
         GameController.Score = 100;
         HitControl.MaxHit = 3;
-        var o = Complete("look", "click X2Souls", "click X2Souls");
+        var o = Complete("look", "click X2Souls", "click X2Souls", "wait 1.1");
+        Assert.DoesNotContain("tv_reward", o);
         foreach (var s in new[] { "TxtLevel: Level 1 - 1", "TxtScore: 100", "TxtMaxCombo: 3", "TxtSoul: 7", "TxtDoubleSoul: +20" })
         {
             Assert.Contains(s, o);

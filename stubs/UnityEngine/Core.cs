@@ -512,7 +512,17 @@ namespace UnityEngine
         public static event Action Cleared;
 
         public static void Tap() => TapFrame = Time.frameCount + 1;
-        public static void Click(GameObject go) => go.SendMessage("OnMouseDown");
+        /// <summary>
+        /// The object whose OnMouseDown is running, else null.
+        /// </summary>
+        public static GameObject Clicked { get; private set; }
+
+        public static void Click(GameObject go)
+        {
+            Clicked = go;
+            go.SendMessage("OnMouseDown");
+            Clicked = null;
+        }
 
         public static void Run(float seconds)
         {
