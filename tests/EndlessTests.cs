@@ -24,9 +24,19 @@ public class EndlessTests
         enemies.ForEach(e => e.HitDam(1000));
         Assert.Contains("text TxtWave: WAVE 2", Play.Commands("wait 3", "look"));
         Assert.NotEqual(colour, background.color);
+        // The background scrolls a step a wave, wraps within the arena and starts again in its place.
+        var scroll = Host.Active<EndlessBackgroundController>().First().transform;
+        for (var wave = 3; wave <= 6; wave++)
+        {
+            Host.Active<Enemy>().ToList().ForEach(e => e.HitDam(1000));
+            Assert.Contains("text TxtWave: WAVE " + wave, Play.Commands("wait 3", "look"));
+        }
+        Assert.InRange(scroll.position.x, 984, 996);
         PlayerController.Instance.TakeDam(1000);
         look = Play.Commands("wait 2", "look");
         Assert.Contains("RESULT", look);
         Assert.Contains("[WatchVideo]", look);
+        Play.Commands("click Replay", "wait 2");
+        Assert.Equal(1000, scroll.position.x);
     }
 }
