@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -95,15 +96,20 @@ public class EnemyTests
         Play.Commands("wait 1");
         Player.transform.position = new Vector3(27, 0);
         Play.Commands("wait 1.5");
-        SceneInforObj.CurScene.Enemies.ForEach(e => e.KillEnemy());
-        Play.Commands("wait 1");
+        // The waves before the boss's; zone 1's boss comes at once, with an Enemy1 beside it.
+        while (!Host.Active<BossController>().Any())
+        {
+            SceneInforObj.CurScene.Enemies.ForEach(e => e.KillEnemy());
+            Play.Commands("wait 1");
+        }
         Player.transform.position = new Vector3(32, 0);
         Player.CurHp = Player.Hp = 10000;
         Assert.Contains("enemy " + boss + " (35, 0) hp 2000/2000", Play.Commands("wait 0.5", "look"));
         Assert.True(PageManager.Instance.GamePage.BossHp.activeSelf);
         Play.Commands("wait 6");
         Assert.True(Player.CurHp < Player.Hp, "the boss did not hurt the player");
-        SceneInforObj.CurScene.Enemies[0].HitDam(2000);
+        Assert.Equal(zone == 1, Host.Active<EnemyController>().Any(e => e.IsLive));
+        Host.Active<BossController>().Single().HitDam(2000);
         Assert.DoesNotContain(Host.Active<Transform>(), t => t.name == "Lazer");
         var look = Play.Commands("wait 8", "look");
         Assert.DoesNotContain("enemy", look);

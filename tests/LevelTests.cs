@@ -118,6 +118,11 @@ public class LevelTests
         Assert.Null(Map.Find("Barrel"));
         MovePlayer(20);
         Assert.False(saw.SawObj.gameObject.activeSelf);
+        // In map 1-2's arena the Enemy2 walks into a trap, which kills it.
+        StartLevel(1, 1);
+        MovePlayer(26);
+        Host.Run(3);
+        Assert.Equal(1, GameController.NumberOfEnermyOfWave);
     }
 
     [Fact]
