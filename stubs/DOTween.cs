@@ -29,27 +29,6 @@ namespace DG.Tweening
 
         public object target { get; internal set; }
 
-        /// <summary>Removes the tween; with complete, a finite tween first jumps to its end and calls OnComplete.</summary>
-        public void Kill(bool complete = false)
-        {
-            if (!_active)
-            {
-                return;
-            }
-            if (complete && _loops != -1)
-            {
-                if (!_started)
-                {
-                    Start();
-                }
-                Finish();
-            }
-            else
-            {
-                DOTween.Remove(this);
-            }
-        }
-
         void Start()
         {
             _started = true;
@@ -228,19 +207,16 @@ namespace DG.Tweening
             _tweens.Remove(t);
         }
 
-        /// <summary>Kills every tween of the target; returns how many.</summary>
-        public static int Kill(object target, bool complete = false)
+        /// <summary>Kills every tween of the target where it stands.</summary>
+        public static void Kill(object target)
         {
-            int count = 0;
             foreach (var t in _tweens.ToArray())
             {
-                if (t._active && t.target == target)
+                if (t.target == target)
                 {
-                    t.Kill(complete);
-                    count++;
+                    Remove(t);
                 }
             }
-            return count;
         }
 
         /// <summary>A tween with no target that feeds startValue → endValue to the setter.</summary>
@@ -340,24 +316,14 @@ namespace DG.Tweening
             return DOTween.Make(t, duration, () => V(t.position), a => t.position = V(a), V(endValue));
         }
 
-        public static Tweener DOMoveX(this Transform t, float endValue, float duration, bool snapping = false)
-        {
-            return DOTween.Make(t, duration, () => new[] { t.position.x }, a =>
-            {
-                var p = t.position;
-                p.x = a[0];
-                t.position = p;
-            }, endValue);
-        }
+        public static Tweener DOMoveX(this Transform t, float endValue, float duration, bool snapping = false) => DOMoveAxis(t, Vector3.right, endValue, duration);
 
-        public static Tweener DOMoveY(this Transform t, float endValue, float duration)
+        public static Tweener DOMoveY(this Transform t, float endValue, float duration) => DOMoveAxis(t, Vector3.up, endValue, duration);
+
+        // Moves the position along one axis only.
+        static Tweener DOMoveAxis(Transform t, Vector3 axis, float endValue, float duration)
         {
-            return DOTween.Make(t, duration, () => new[] { t.position.y }, a =>
-            {
-                var p = t.position;
-                p.y = a[0];
-                t.position = p;
-            }, endValue);
+            return DOTween.Make(t, duration, () => new[] { Vector2.Dot(t.position, axis) }, a => t.position += axis * (a[0] - Vector2.Dot(t.position, axis)), endValue);
         }
 
         public static Tweener DOScale(this Transform t, float endValue, float duration)
@@ -414,8 +380,9 @@ namespace DG.Tweening
             }, endValue);
         }
 
-        public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
+        // The game never kills a tween to its end, so complete is not read.
+        public static void DOKill(this Component target, bool complete = false) => DOTween.Kill(target);
 
-        public static int DOKill(this Material target, bool complete = false) => DOTween.Kill(target, complete);
+        public static void DOKill(this Material target, bool complete = false) => DOTween.Kill(target);
     }
 }

@@ -8,7 +8,6 @@ namespace Firebase.Analytics
     {
         public static void LogEvent(string name, string parameterName, string value) => Print(name, parameterName, value);
         public static void LogEvent(string name, string parameterName, long value) => Print(name, parameterName, value);
-        public static void LogEvent(string name, string parameterName, double value) => Print(name, parameterName, value);
 
         static void Print(string name, string parameterName, object value)
         {

@@ -1,5 +1,5 @@
-// Stand-in for ProCamera2D (Com.LuisPedroFonseca.ProCamera2D): a camera that follows its targets
-// inside numeric boundaries, trigger areas that report a target entering; shakes draw nothing.
+// Stand-in for ProCamera2D (Com.LuisPedroFonseca.ProCamera2D): data holders for the camera's targets
+// and numeric boundaries, and trigger areas that report a target entering; shakes draw nothing.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -15,43 +15,10 @@ namespace Com.LuisPedroFonseca.ProCamera2D
     {
         public List<CameraTarget> CameraTargets = new List<CameraTarget>();
 
+        // The stand-in draws nothing, so the camera follows no target: the game reads only its z
+        // and the boundary values.
         public void Reset(bool centerOnTargets, bool resetSize, bool resetExtensions)
         {
-            if (centerOnTargets)
-            {
-                Follow();
-            }
-        }
-
-        void LateUpdate() => Follow();
-
-        // Moves the camera's x,y to the targets' average, kept inside the numeric boundaries in use.
-        void Follow()
-        {
-            var sum = Vector2.zero;
-            var n = 0;
-            foreach (var t in CameraTargets)
-            {
-                if (t.TargetTransform != null)
-                {
-                    sum += (Vector2)t.TargetTransform.position;
-                    n++;
-                }
-            }
-            if (n == 0)
-            {
-                return;
-            }
-            var p = sum / n;
-            var b = GetComponent<ProCamera2DNumericBoundaries>();
-            if (b != null)
-            {
-                if (b.UseLeftBoundary) p.x = Mathf.Max(p.x, b.LeftBoundary);
-                if (b.UseRightBoundary) p.x = Mathf.Min(p.x, b.RightBoundary);
-                if (b.UseBottomBoundary) p.y = Mathf.Max(p.y, b.BottomBoundary);
-                if (b.UseTopBoundary) p.y = Mathf.Min(p.y, b.TopBoundary);
-            }
-            transform.position = new Vector3(p.x, p.y, transform.position.z);
         }
     }
 
@@ -82,7 +49,6 @@ namespace Com.LuisPedroFonseca.ProCamera2D
     {
         public float TopBoundary, BottomBoundary, LeftBoundary, RightBoundary;
         public Vector2 Size = new Vector2(10, 10);
-        public ProCamera2D ProCamera2D;
         public Action OnEnteredTrigger;
         bool _inside;
 
@@ -96,7 +62,7 @@ namespace Com.LuisPedroFonseca.ProCamera2D
 
         void Update()
         {
-            var cam = ProCamera2D != null ? ProCamera2D : Camera.main?.GetComponent<ProCamera2D>();
+            var cam = Camera.main?.GetComponent<ProCamera2D>();
             var inside = false;
             if (cam != null)
             {

@@ -1,14 +1,14 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): a store that lists the configured products and
-// answers every purchase unpaid, unless a test has set StandInStore.Pays.
+// answers every purchase unpaid.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum PurchaseProcessingResult { Complete, Pending }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ProductUnavailable, UserCancelled, PaymentDeclined, Unknown }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum ProductType { Consumable, NonConsumable }
+    public enum PurchaseProcessingResult { Complete }
+    public enum PurchaseFailureReason { PaymentDeclined }
+    public enum InitializationFailureReason { }
 
     public interface IPurchasingModule
     {
@@ -69,7 +69,6 @@ namespace UnityEngine.Purchasing
     public class PurchaseEventArgs
     {
         public Product purchasedProduct { get; }
-        public PurchaseEventArgs(Product product) => purchasedProduct = product;
     }
 
     public class StandardPurchasingModule : IPurchasingModule
@@ -103,27 +102,16 @@ namespace UnityEngine.Purchasing
         }
     }
 
-    /// <summary>The store behind UnityPurchasing: no money moves unless a test sets Pays.</summary>
+    /// <summary>The store behind UnityPurchasing: no money moves.</summary>
     public class StandInStore : IStoreController, IExtensionProvider, IAppleExtensions
     {
-        public static bool Pays;
         readonly IStoreListener _listener;
 
         public StandInStore(IStoreListener listener) => _listener = listener;
 
         public ProductCollection products { get; } = new ProductCollection();
 
-        public void InitiatePurchase(Product product)
-        {
-            if (Pays)
-            {
-                _listener.ProcessPurchase(new PurchaseEventArgs(product));
-            }
-            else
-            {
-                _listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
-            }
-        }
+        public void InitiatePurchase(Product product) => _listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
 
         public T GetExtension<T>() where T : IStoreExtension => this is T t ? t : default;
 

@@ -106,19 +106,20 @@ namespace Spine
     public class AnimationState
     {
         readonly Skeleton _skeleton;
-        readonly Dictionary<int, TrackEntry> _tracks = new Dictionary<int, TrackEntry>();
+        // The game plays only track 0.
+        TrackEntry _current;
         public event TrackEntryDelegate Start;
         public event TrackEntryEventDelegate Event;
 
         public AnimationState(Skeleton skeleton) => _skeleton = skeleton;
 
-        public TrackEntry GetCurrent(int track) => _tracks.TryGetValue(track, out var e) ? e : null;
-        public void ClearTrack(int track) => _tracks.Remove(track);
+        public TrackEntry GetCurrent(int track) => _current;
+        public void ClearTrack(int track) => _current = null;
 
-        internal TrackEntry SetAnimation(int track, string name, bool loop, bool raise)
+        internal TrackEntry SetAnimation(string name, bool loop, bool raise)
         {
             var a = _skeleton.data.FindAnimation(name) ?? throw new ArgumentException("Animation not found: " + name);
-            var e = _tracks[track] = new TrackEntry { Animation = a, Loop = loop };
+            var e = _current = new TrackEntry { Animation = a, Loop = loop };
             if (raise)
             {
                 Start?.Invoke(e);
@@ -126,41 +127,38 @@ namespace Spine
             return e;
         }
 
-        /// <summary>Advances every track by delta seconds, raising the events it passes.</summary>
+        /// <summary>Advances the track by delta seconds, raising the events it passes.</summary>
         public void Update(float delta)
         {
-            foreach (var track in new List<int>(_tracks.Keys))
+            var e = _current;
+            if (e == null)
             {
-                if (!_tracks.TryGetValue(track, out var e))
+                return;
+            }
+            var d = e.Animation.Duration;
+            var now = Math.Max(e.Last, 0) + delta;
+            e.TrackTime += delta;
+            while (true)
+            {
+                var end = Math.Min(now, d);
+                foreach (var ev in e.Animation.Events)
                 {
-                    continue;
-                }
-                var d = e.Animation.Duration;
-                var now = Math.Max(e.Last, 0) + delta;
-                e.TrackTime += delta;
-                while (true)
-                {
-                    var end = Math.Min(now, d);
-                    foreach (var ev in e.Animation.Events)
+                    if (ev.Time > e.Last && ev.Time <= end)
                     {
-                        if (ev.Time > e.Last && ev.Time <= end)
+                        Event?.Invoke(e, ev);
+                        if (_current != e)
                         {
-                            Event?.Invoke(e, ev);
-                            if (GetCurrent(track) != e)
-                            {
-                                goto next;
-                            }
+                            return;
                         }
                     }
-                    e.Last = end;
-                    if (!e.Loop || d <= 0 || now < d)
-                    {
-                        break;
-                    }
-                    now -= d;
-                    e.Last = -1;
                 }
-                next:;
+                e.Last = end;
+                if (!e.Loop || d <= 0 || now < d)
+                {
+                    break;
+                }
+                now -= d;
+                e.Last = -1;
             }
         }
     }
@@ -215,7 +213,7 @@ namespace Spine.Unity
                 }
                 else
                 {
-                    state.SetAnimation(0, value, loop, true);
+                    state.SetAnimation(value, loop, true);
                 }
             }
         }
@@ -228,7 +226,7 @@ namespace Spine.Unity
             state = new AnimationState(skeleton);
             if (!string.IsNullOrEmpty(_animationName))
             {
-                state.SetAnimation(0, _animationName, loop, false);
+                state.SetAnimation(_animationName, loop, false);
             }
         }
 

@@ -46,10 +46,16 @@ public class EnemyTests
     {
         Arena();
         var e = Spawn(type, 4);
-        Assert.Contains("enemy Enemy", Play.Commands("wait 0.5", "look"));
-        Play.Commands("wait 4.5");
+        Assert.Contains("enemy " + e.GetType().Name + " (4, " + (type == 3 ? 3 : 0) + ") hp " + e.Hp + "/" + e.Hp, Play.Commands("wait 0.5", "look"));
+        var closest = 4f;
+        for (var frame = 0; frame < 270; frame++)
+        {
+            Host.Frame();
+            closest = Mathf.Min(closest, Mathf.Abs(e.transform.position.x - Player.transform.position.x));
+        }
         Assert.True(Player.CurHp < Player.Hp, "the player was not hurt");
-        Assert.True(e.GetComponent<EnemyController>().State.IsNear || e.transform.position.x < 4, "it did not come closer");
+        // Each comes to the player, but the shooter, which keeps its distance.
+        Assert.True(type == 2 || closest < 3, "it did not come to the player");
         e.KillEnemy();
         e.KillEnemy();
         Assert.Equal(0, GameController.NumberOfEnermyOfWave);

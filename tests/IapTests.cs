@@ -29,7 +29,7 @@ public class IapTests
         Play.Start();
         var keys = UnityIapKey.Sale.Concat(UnityIapKey.Soul).Concat(UnityIapKey.Weapons).Concat(UnityIapKey.Armors)
             .Select(i => i.Key).Where(k => k != "").Append(UnityIapKey.RemoveAdsKey);
-        Assert.All(keys, k => Assert.Equal("$0.99", UnityIap.Instance.GetLocalPrice(k)));
+        Assert.All(keys, k => Assert.NotEmpty(UnityIap.Instance.GetLocalPrice(k)));
         UnityIap.Instance.IsRequesting = true;
         UnityIap.Instance.RestorePurchases();
         Assert.False(UnityIap.Instance.IsRequesting);

@@ -67,9 +67,13 @@ public class PagesTests
         Assert.Equal("4", intro.GetComponent<Animator>().CurrentState);
         Assert.Contains("analytics: level playing level_2_0", Play.Commands("wait 1.5"));
         Assert.True(intro == null);
-        // The tutorial boss's death, as BossController runs it.
-        Scene.Pages.ShowBossDieEffect(() => Scene.Pages.Intro4.gameObject.SetActive(true));
-        var o = Play.Commands("wait 1.1", "click Skip", "look");
+        // The tutorial's arena, then its boss brought to 0 HP.
+        Scene.Player.transform.position = new Vector3(27, 0);
+        Play.Commands("wait 1.5");
+        SceneInforObj.CurScene.KillWave();
+        Play.Commands("wait 1");
+        SceneInforObj.CurScene.Enemies[0].HitDam(2000);
+        var o = Play.Commands("wait 8", "click Skip", "look");
         Assert.Contains("page Intro3", o);
         Assert.False(GameData.FinishTutorial);
         o = Play.Commands("click Skip", "look");

@@ -228,11 +228,9 @@ namespace UnityEngine
             }
         }
 
-        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        public void Invoke(string methodName, float time)
         {
-            Host.Invokes.Add(new Host.Invocation { Owner = this, Method = methodName, At = Time.time + time, Repeat = repeatRate });
+            Host.Invokes.Add(new Host.Invocation { Owner = this, Method = methodName, At = Time.time + time });
         }
 
         public void CancelInvoke() => Host.Invokes.RemoveAll(i => i.Owner == this);
@@ -335,9 +333,6 @@ namespace UnityEngine
                 return s;
             }
         }
-
-        public Vector3 right => Apply(Vector3.right, Rotation(eulerAngles));
-        public Vector3 up => Apply(Vector3.up, Rotation(eulerAngles));
 
         public void Translate(Vector3 translation)
         {
@@ -494,7 +489,6 @@ namespace UnityEngine
             public MonoBehaviour Owner;
             public string Method;
             public double At;
-            public float Repeat;
         }
 
         internal static readonly List<GameObject> Objects = new List<GameObject>();
@@ -504,7 +498,6 @@ namespace UnityEngine
         internal static readonly List<Object> DestroyQueue = new List<Object>();
         static readonly List<MonoBehaviour> PendingStart = new List<MonoBehaviour>();
         static readonly Dictionary<(Type, string), MethodInfo> Methods = new Dictionary<(Type, string), MethodInfo>();
-        public static readonly List<Exception> Errors = new List<Exception>();
         public static bool Loading;
         public static float Horizontal;
         public static int TapFrame = -1;
@@ -571,14 +564,7 @@ namespace UnityEngine
             Coroutines.RemoveAll(c => c.Done);
             foreach (var i in Invokes.Where(i => i.At <= Time.Now + 1e-5).ToList())
             {
-                if (i.Repeat > 0)
-                {
-                    i.At += i.Repeat;
-                }
-                else
-                {
-                    Invokes.Remove(i);
-                }
+                Invokes.Remove(i);
                 if (i.Owner != null)
                 {
                     Message(i.Owner, i.Method);
@@ -631,7 +617,6 @@ namespace UnityEngine
             Invokes.Clear();
             DestroyQueue.Clear();
             PendingStart.Clear();
-            Errors.Clear();
             Time.Now = Time.Unscaled = 0;
             Time.frameCount = 0;
             Time.timeScale = 1;
@@ -765,7 +750,6 @@ namespace UnityEngine
         // Like Unity, an exception in a script is logged and the frame goes on.
         internal static void Report(Exception e)
         {
-            Errors.Add(e);
             Console.Error.WriteLine(e);
         }
     }
@@ -780,13 +764,15 @@ namespace UnityEngine
 
         static bool IsEngine(Type t) => t.Assembly == typeof(Object).Assembly;
 
-        static IEnumerable<FieldInfo> SerializedFields(Type type, bool all)
+        // Public and [SerializeField] fields of serializable types (all fields if all), the engine's own
+        // base classes left out; JsonUtility writes and reads the same fields.
+        internal static IEnumerable<FieldInfo> SerializedFields(Type type, bool all)
         {
             for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(object); t = t.BaseType)
             {
                 foreach (var f in t.GetFields(Fields | BindingFlags.DeclaredOnly))
                 {
-                    if (all || ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && Serializable(f.FieldType)))
+                    if (all || ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && Serializable(f.FieldType)))
                     {
                         yield return f;
                     }
@@ -811,7 +797,7 @@ namespace UnityEngine
         // A [Serializable] class of the game or an asset, not the runtime's own collections.
         static bool IsData(Type t) => t.IsDefined(typeof(SerializableAttribute), false) && !t.IsAbstract && t.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(t);
 
-        static Type Element(Type t) => t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
+        internal static Type Element(Type t) => t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
 
         internal static void FillNulls(object o, int depth)
         {

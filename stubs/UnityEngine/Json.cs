@@ -3,8 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Text.Json;
 
@@ -36,35 +34,11 @@ namespace UnityEngine
             return Encoding.UTF8.GetString(stream.ToArray());
         }
 
-        // Public and [SerializeField] instance fields, base classes first; the engine's own base classes hold none.
-        static IEnumerable<FieldInfo> Fields(Type type)
-        {
-            var chain = new List<Type>();
-            for (var t = type; t != null && t.Assembly != typeof(object).Assembly && !(typeof(Object).IsAssignableFrom(t) && t.Assembly == typeof(Object).Assembly); t = t.BaseType)
-            {
-                chain.Insert(0, t);
-            }
-            return chain.SelectMany(t => t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && Supported(f.FieldType));
-        }
-
-        static Type Element(Type t) => t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
-
-        static bool Supported(Type t)
-        {
-            var e = Element(t);
-            if (e != null)
-            {
-                return Element(e) == null && Supported(e);
-            }
-            return t.IsValueType || t == typeof(string) || t.IsDefined(typeof(SerializableAttribute), false) && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t);
-        }
-
         static object New(Type t) => t == typeof(string) ? "" : t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : Activator.CreateInstance(t, true);
 
         static void Write(Utf8JsonWriter w, object v, Type t)
         {
-            var e = Element(t);
+            var e = Cloner.Element(t);
             switch (v)
             {
                 case bool b:
@@ -104,7 +78,7 @@ namespace UnityEngine
             {
                 v ??= New(t);
                 w.WriteStartObject();
-                foreach (var f in Fields(t))
+                foreach (var f in Cloner.SerializedFields(t, false))
                 {
                     w.WritePropertyName(f.Name);
                     Write(w, f.GetValue(v), f.FieldType);
@@ -116,7 +90,7 @@ namespace UnityEngine
         // A key missing from the JSON keeps the field's current value; serialized lists and classes are never left null.
         static object Read(JsonElement j, Type t, object current)
         {
-            var e = Element(t);
+            var e = Cloner.Element(t);
             if (t == typeof(string))
             {
                 return j.ValueKind == JsonValueKind.String ? j.GetString() : null;
@@ -154,7 +128,7 @@ namespace UnityEngine
             var obj = current ?? New(t);
             if (j.ValueKind == JsonValueKind.Object)
             {
-                foreach (var f in Fields(t))
+                foreach (var f in Cloner.SerializedFields(t, false))
                 {
                     var old = f.GetValue(obj);
                     f.SetValue(obj, j.TryGetProperty(f.Name, out var v) ? Read(v, f.FieldType, old) : old ?? Read(Empty, f.FieldType, null));

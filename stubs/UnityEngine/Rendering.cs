@@ -80,13 +80,7 @@ namespace UnityEngine
     {
         private readonly string _name;
 
-        public AnimatorStateInfo(string name, float normalizedTime)
-        {
-            _name = name;
-            this.normalizedTime = normalizedTime;
-        }
-
-        public float normalizedTime { get; }
+        public AnimatorStateInfo(string name) => _name = name;
 
         public bool IsName(string name) => _name == name;
     }
@@ -109,11 +103,7 @@ namespace UnityEngine
             _ended = false;
         }
 
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
-        {
-            float length = Length;
-            return new AnimatorStateInfo(CurrentState, length > 0 ? _time / length : 1);
-        }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo(CurrentState);
 
         private float Length => CurrentState != null && _states.TryGetValue(CurrentState, out var s) ? s.Length : 0;
 
@@ -197,17 +187,15 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1;
         public bool loop { get; set; }
-        public bool isPlaying { get; private set; }
 
-        public void Play() => isPlaying = true;
+        public void Play()
+        {
+        }
 
         public void PlayOneShot(AudioClip clip, float volumeScale = 1)
         {
         }
-
-        public void Stop() => isPlaying = false;
     }
 
     public enum RuntimePlatform
