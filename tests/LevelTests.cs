@@ -118,6 +118,13 @@ public class LevelTests
         Assert.Null(Map.Find("Barrel"));
         MovePlayer(20);
         Assert.False(saw.SawObj.gameObject.activeSelf);
+        // The laser's hurt box swings with it: in the air beside its pivot, its beam reaches the player.
+        Host.Run(1);
+        hp = Scene.Player.CurHp;
+        Scene.Player.Rigid.gravityScale = 0;
+        MovePlayer(68.6f, 2.3f);
+        Host.Run(2);
+        Assert.True(Scene.Player.CurHp < hp);
         // In map 1-2's arena the Enemy2 walks into a trap, which kills it.
         StartLevel(1, 1);
         MovePlayer(26);
