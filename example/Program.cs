@@ -10,13 +10,21 @@ public static class Program
 {
     public static void Main()
     {
-        Scene.Build();
-        Host.Frame();
+        Start();
         string line;
         while ((line = Console.ReadLine()) != null)
         {
             Run(line);
         }
+    }
+
+    /// <summary>
+    /// Starts the game: the scene built anew and its first frame run.
+    /// </summary>
+    public static void Start()
+    {
+        Scene.Build();
+        Host.Frame();
     }
 
     public static void Run(string line)
@@ -49,8 +57,7 @@ public static class Program
             case "restart":
                 // The player quits and starts the game again: a new scene and first static values;
                 // PlayerPrefs keep theirs.
-                Scene.Build();
-                Host.Frame();
+                Start();
                 break;
             case "seed":
                 UnityEngine.Random.InitState((int)Number(words[1]));

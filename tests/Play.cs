@@ -12,8 +12,7 @@ public static class Play
     public static string Start(params string[] lines)
     {
         UnityEngine.PlayerPrefs.DeleteAll();
-        Scene.Build();
-        UnityEngine.Host.Frame();
+        Program.Start();
         return Commands(lines);
     }
 
