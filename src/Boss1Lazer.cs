@@ -20,12 +20,11 @@ public class Boss1Lazer : MonoBehaviour
         _time = 0;
     }
     /// <summary>
-    /// Called once per update: _time counts calls, not seconds, so the 0.3 check passes on any call
-    /// after a hit resets it.
+    /// Called once per update: _time counts seconds, so a hit comes at most once each 0.3 seconds.
     /// </summary>
     public void UpdateLine(float angle)
     {
-        _time++;
+        _time += Time.deltaTime;
         // Subtracting 90 makes an angle of 0 aim straight down.
         angle = angle - 90;
         angle = angle * Mathf.Deg2Rad;

@@ -12,7 +12,7 @@ public class Enemy1AnimationTrigger : EnemyAnimationTrigger
 
     public Enemy1Controller E1Controller;
 
-    public override void HandleEvent(TrackEntry entry, Event e)
+    public override void HandleEvent(TrackEntry entry, Spine.Event e)
     {
         if (e.Data.Name.Equals(EndAttack))
         {

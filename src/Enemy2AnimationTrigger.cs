@@ -12,7 +12,7 @@ public class Enemy2AnimationTrigger : EnemyAnimationTrigger
 
     public Enemy2Controller E2Controller;
 
-    public override void HandleEvent(TrackEntry entry, Event e)
+    public override void HandleEvent(TrackEntry entry, Spine.Event e)
     {
         if (e.Data.Name.Equals(EndAttack))
         {

@@ -12,7 +12,7 @@ public class Enemy3AnimationTrigger : EnemyAnimationTrigger
     public string EndAttack;
 
     public Enemy3Controller E3Controller;
-    public override void HandleEvent(TrackEntry entry, Event e)
+    public override void HandleEvent(TrackEntry entry, Spine.Event e)
     {
         if(e.Data.Name.Equals(EndAttack))
         {

@@ -12,7 +12,7 @@ public class Enemy5AnimationTrigger : EnemyAnimationTrigger
 
     public Enemy5Controller E5Controller;
 
-    public override void HandleEvent(TrackEntry entry, Event e)
+    public override void HandleEvent(TrackEntry entry, Spine.Event e)
     {
         if (e.Data.Name.Equals(EndAttack))
         {

@@ -13,7 +13,7 @@ public class Enemy6AnimationTrigger : EnemyAnimationTrigger
 
     public Enemy6Controller Controller;
 
-    public override void HandleEvent(TrackEntry entry, Event e)
+    public override void HandleEvent(TrackEntry entry, Spine.Event e)
     {
         if (e.Data.Name.Equals(_attack))
         {

@@ -46,6 +46,11 @@ public class ItemManager : MonoBehaviour
             value -= 3;
 
         var hp = Spawner.Spawn(_hpUp);
+        // A popup reused before its last tweens ended drops them, so they neither move, fade nor
+        // despawn it early, and starts opaque.
+        hp.DOKill();
+        hp.GetComponent<MeshRenderer>().material.DOKill();
+        hp.GetComponent<MeshRenderer>().material.color = Color.white;
         hp.position = position;
         hp.GetComponent<TextMesh>().text = value.ToString();
         hp.DOMoveY(0.5f, 0.3f).SetRelative().SetEase(Ease.OutCirc).OnComplete(() =>

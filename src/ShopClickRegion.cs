@@ -8,6 +8,7 @@ public class ShopClickRegion : MonoBehaviour {
 
     private Animator _item;
     private bool isActive = false;
+    private int _inside;
     void Awake()
     {
         // The Animator is on the parent object, so this must be a child of it.
@@ -17,6 +18,7 @@ public class ShopClickRegion : MonoBehaviour {
     {
         _item.Play("NormalShop");
         isActive = false;
+        _inside = 0;
     }
 
     void OnMouseDown()
@@ -29,12 +31,17 @@ public class ShopClickRegion : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D coll)
     {
+        _inside++;
         _item.Play("ActiveShop");
         isActive = true;
     }
 
     void OnTriggerExit2D(Collider2D coll)
     {
+        if (--_inside > 0)
+        {
+            return;
+        }
         _item.Play("DeactiveShop");
         isActive = false;
     }

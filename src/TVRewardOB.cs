@@ -41,13 +41,24 @@ public class TVRewardOB : MonoBehaviour {
 
     void OnMouseDown()
     {
-        AndroidJavaClass ShadowSti = new AndroidJavaClass("com.brametro.musicgame.ShadowSti");
-        ShadowSti.CallStatic("onShowVideo");
+        // Only in range and before the reward.
+        if (!_actived || _watched)
+        {
+            return;
+        }
+        using (AndroidJavaClass ShadowSti = new AndroidJavaClass("com.brametro.musicgame.ShadowSti"))
+        {
+            ShadowSti.CallStatic("onShowVideo");
+        }
     }
 
     void OnWatchVideoComplete()
     {
-
+        // A second video asked for while the first played pays nothing more.
+        if (_watched)
+        {
+            return;
+        }
         _watched = true;
         _ani.Play(DeactiveName);
         _actived = false;

@@ -23,7 +23,7 @@ public static class API
 
 namespace UnityEngine
 {
-    public class AndroidJavaClass
+    public class AndroidJavaClass : IDisposable
     {
         const float VideoLength = 1;
         static readonly List<(float End, GameObject Asker)> _videos = new List<(float, GameObject)>();
@@ -46,6 +46,11 @@ namespace UnityEngine
                 }
                 _videos.Add((Time.unscaledTime + VideoLength, Host.Clicked));
             }
+        }
+
+        // The stand-in holds no native reference to release.
+        public void Dispose()
+        {
         }
 
         // A finished video is reported as the plugin does: "OnWatchVideoComplete" to the object whose click

@@ -87,13 +87,9 @@ public class EnemyTests
     }
 
     /// <summary>
-    /// A zone's last map (or the tutorial's) from its boss wave to the boss's end.
+    /// A zone's last map (or the tutorial's), played to its boss wave.
     /// </summary>
-    [Theory]
-    [InlineData(2, -1, "Boss1Controller")]
-    [InlineData(1, 9, "Boss1Controller")]
-    [InlineData(2, 9, "Boss2Controller")]
-    public void BossesHurtThePlayerAndTheirDeathEndsTheLevel(int zone, int level, string boss)
+    static void ToTheBoss(int zone, int level)
     {
         Play.Start();
         GameController.Zone = zone;
@@ -108,6 +104,18 @@ public class EnemyTests
             SceneInforObj.CurScene.Enemies.ForEach(e => e.KillEnemy());
             Play.Commands("wait 1");
         }
+    }
+
+    /// <summary>
+    /// A zone's last map (or the tutorial's) from its boss wave to the boss's end.
+    /// </summary>
+    [Theory]
+    [InlineData(2, -1, "Boss1Controller")]
+    [InlineData(1, 9, "Boss1Controller")]
+    [InlineData(2, 9, "Boss2Controller")]
+    public void BossesHurtThePlayerAndTheirDeathEndsTheLevel(int zone, int level, string boss)
+    {
+        ToTheBoss(zone, level);
         Player.transform.position = new Vector3(32, 0);
         Player.CurHp = Player.Hp = 10000;
         Assert.Contains("enemy " + boss + " (35, 0) hp 2000/2000", Play.Commands("wait 0.5", "look"));
@@ -125,5 +133,27 @@ public class EnemyTests
         Assert.Equal(level >= 0, look.Contains("LEVEL COMPLETE"));
         var zones = GameData.Instance.ZonePageDt;
         Assert.True(level < 0 ? zones.GetGateInfor(1, 0).GateState > 0 : zone == 2 || zones.ZoneData[1].IsOpen);
+    }
+
+    /// <summary>
+    /// Zone 1's boss sweeps its first laser from the player's spot: the beam hurts only once it has
+    /// run 0.3 seconds.
+    /// </summary>
+    [Fact]
+    public void Boss1sLaserWaitsThreeTenthsOfASecondBeforeItHurts()
+    {
+        ToTheBoss(1, 9);
+        Host.Active<Enemy1Controller>().ToList().ForEach(e => e.KillEnemy());
+        var lazer = Host.Active<Boss1Controller>().Single().Lazers[0].gameObject;
+        while (!lazer.activeSelf)
+        {
+            Player.transform.position = new Vector3(28.3f, 0);
+            Host.Frame();
+        }
+        Host.Run(0.25f);
+        Assert.Equal(Player.Hp, Player.CurHp);
+        Player.transform.position = new Vector3(31, 0);
+        Host.Run(0.5f);
+        Assert.Equal(Player.Hp - 150, Player.CurHp);
     }
 }
