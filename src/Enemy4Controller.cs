@@ -66,7 +66,7 @@ public class Enemy4Controller : EnemyController
         {
             State.IsDelayAttack = true;
             State.IsAttaking = true;
-            _direct = ((PlayerController.Instance.HeartTrans.position - AttackTrans.position));
+            _direct = PlayerController.Instance.HeartTrans.position - AttackTrans.position;
             _direct.Normalize();
             _targetPosition = AttackTrans.position + (_direct * 30);
             ViewLazerDetect();

@@ -129,7 +129,7 @@ public class GameController : MonoBehaviour
     void Loading2()
     {
         PageManager.Instance.ControlPage.Show();
-        ((PageBase)PageManager.Instance.GamePage).Show();
+        PageManager.Instance.GamePage.Show();
         if (OnLoadNew != null)
             OnLoadNew();
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using DG.Tweening;
 using Spine;
 using Spine.Unity;

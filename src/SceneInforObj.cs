@@ -107,12 +107,11 @@ public class SceneInforObj : MonoBehaviour
             {
                 if (waves[i].IsBossWave)
                 {
-                    int numberOfEnemies;
                     GamePage.IsBossUpdate = true;
                     PageManager.Instance.GamePage.BossHp.SetActive(true);
                     PageManager.Instance.GamePage.ResetHpBarBoss(1);
                     var enemies = waves[i].Enemies;
-                    numberOfEnemies = enemies.Count;
+                    int numberOfEnemies = enemies.Count;
                     // The counter is raised by the whole wave before any spawn, so the wait below
                     // cannot pass while enemies are still appearing. A wave with no enemies passes
                     // at once if the counter is already 0.
@@ -139,9 +138,8 @@ public class SceneInforObj : MonoBehaviour
                 }
                 else
                 {
-                    int numberOfEnemies;
                     var enemies = waves[i].Enemies;
-                    numberOfEnemies = enemies.Count;
+                    int numberOfEnemies = enemies.Count;
                     GameController.NumberOfEnermyOfWave += numberOfEnemies;
                     for (int j = 0; j < numberOfEnemies; j++)
                     {

@@ -187,8 +187,7 @@ public class UnityIap : MonoBehaviour, IStoreListener
         // Before the store is ready, callers get an empty string instead of a price.
         if (m_StoreController != null)
         {
-            var a = m_StoreController.products.WithID(id).metadata.localizedPriceString;
-            return a;
+            return m_StoreController.products.WithID(id).metadata.localizedPriceString;
         }
 
         return string.Empty;
