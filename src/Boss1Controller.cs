@@ -32,9 +32,9 @@ public class Boss1Controller : BossController
     /// <summary>
     /// A hand hit knocks the player down, away from the hand.
     /// </summary>
-    public override void TriggerEnter(int triggerIndex, Transform tager)
+    public override void TriggerEnter(int triggerIndex, Transform trigger)
     {
-        PlayerController.KnockdownToLeft = tager.position.x > PlayerController.Instance.transform.position.x;
+        PlayerController.KnockdownToLeft = trigger.position.x > PlayerController.Instance.transform.position.x;
         PlayerController.Knowndown = true;
         PlayerController.Instance.TakeDam(HandDam);
     }

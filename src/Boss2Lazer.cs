@@ -26,15 +26,15 @@ using UnityEngine;
             angle -= 90;
             angle *= Mathf.Deg2Rad;
             _line.SetPosition(0, transform.position);
-            Vector3 dica = new Vector3(Mathf.Cos(angle), Mathf.Sin(angle));
+            Vector3 dir = new Vector3(Mathf.Cos(angle), Mathf.Sin(angle));
             // The beam reaches 10 units; with no ground in range it is drawn full length and
             // cannot hit.
-            RaycastHit2D hit = Physics2D.Raycast(transform.position,dica,10,_groundMask);
+            RaycastHit2D hit = Physics2D.Raycast(transform.position,dir,10,_groundMask);
             if (hit.collider != null)
             {
                 _endEffect.gameObject.SetActive(true);
                 _endEffect.position = hit.point;
-                _line.SetPosition(1, transform.position + dica*Vector2.Distance(transform.position, hit.point));
+                _line.SetPosition(1, transform.position + dir*Vector2.Distance(transform.position, hit.point));
                 // The player ray is aimed at the ground hit and still reaches 10 units, so it can
                 // catch a player beyond that point; dashing or already-hit players are spared.
                 if (Physics2D.Raycast(transform.position, hit.point - (Vector2) transform.position, 10, _playerMask).collider != null && PlayerController.Instance.State.IsDashing == false && PlayerController.Instance.State.IsTakeHit == false && _time >= 0.3f)
@@ -54,7 +54,7 @@ using UnityEngine;
             }
             else
             {
-                _line.SetPosition(1, transform.position + dica*10);
+                _line.SetPosition(1, transform.position + dir*10);
                 _endEffect.gameObject.SetActive(false);
             }
         }

@@ -214,23 +214,23 @@ public class GameController : MonoBehaviour
         PlayerController.Instance.InitPlayerInfor(2);
     }
 
-    public void UnlockCamSize(float _camSize)
+    public void UnlockCamSize(float camSize)
     {
-        StartCoroutine(CorouUnlockCamSize(_camSize));
+        StartCoroutine(CorouUnlockCamSize(camSize));
     }
 
-    public void UnlockCamSizeWithReset(float _camSize)
+    public void UnlockCamSizeWithReset(float camSize)
     {
-        MapManager.Instance.SetToMapBoundsWithSize(_camSize,true);
+        MapManager.Instance.SetToMapBoundsWithSize(camSize,true);
     }
 
     /// <summary>
     /// Waits one second before releasing the camera to the map bounds.
     /// </summary>
-    public IEnumerator CorouUnlockCamSize(float _camSize)
+    public IEnumerator CorouUnlockCamSize(float camSize)
     {
         yield return new WaitForSeconds(1f);
-        MapManager.Instance.SetToMapBoundsWithSize(_camSize, false);
+        MapManager.Instance.SetToMapBoundsWithSize(camSize, false);
        
     }
 

@@ -70,7 +70,7 @@ public partial class GamePopup : PageBase
 
         // The soul cost grows with each soul revive: 0 revives cost 50, 1 costs 100, 2 costs 150,
         // 3 costs 250.
-        NumSoulToRevive = F(CountReviveBySoul);
+        NumSoulToRevive = Fibonacci(CountReviveBySoul);
         _txtReviveCoin.text = NumSoulToRevive.ToString();
 
         if (ReviveCount >= 2 && CheckLevelCondition())
@@ -180,19 +180,19 @@ public partial class GamePopup : PageBase
     {
         for (int i = 0; i < 30; i++)
         {
-            Debug.Log(F(i));
+            Debug.Log(Fibonacci(i));
         }
     }
     /// <summary>
     /// Series seeded with 50 and 100, each term the sum of the two before: 50, 100, 150, 250, 400.
     /// </summary>
-    int F(int n)
+    int Fibonacci(int n)
     {
         if (n == 0)
             return 50;
         if (n == 1)
             return 100;
-        return F(n - 1) + F(n - 2);
+        return Fibonacci(n - 1) + Fibonacci(n - 2);
     }
 
     /// <summary>
@@ -212,7 +212,7 @@ public partial class GamePopup : PageBase
     {
         ResetPopup();
         PopupEndlessResult.SetActive(true);
-        NumSoulToRevive = F(CountReviveBySoul);
+        NumSoulToRevive = Fibonacci(CountReviveBySoul);
         _txtSoul.text = NumSoulToRevive.ToString();
     }
 

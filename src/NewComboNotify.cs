@@ -10,16 +10,16 @@ public class NewComboNotify : MonoBehaviour
     public void ViewNewCombo(int index)
     {
         RunAnimation();
-        Transform Param = transform.Find("List");
-        for (int i = 0, count = Param.childCount; i < count; i++)
+        Transform list = transform.Find("List");
+        for (int i = 0, count = list.childCount; i < count; i++)
         {
             if (i == index)
             {
-                Param.GetChild(i).gameObject.SetActive(true);
+                list.GetChild(i).gameObject.SetActive(true);
             }
             else
             {
-                Param.GetChild(i).gameObject.SetActive(false);
+                list.GetChild(i).gameObject.SetActive(false);
             }
         }
     }

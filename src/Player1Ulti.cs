@@ -21,7 +21,7 @@ public class Player1Ulti : MonoBehaviour
     /// Speed multiplier that grows by 1 per second: after 2 s the fall is three times the base
     /// speed.
     /// </summary>
-    private float _i = 1;
+    private float _speedMultiplier = 1;
 
     /// <summary>
     /// Must be called on each spawn from the pool so the timers and ground flag are reset.
@@ -31,14 +31,14 @@ public class Player1Ulti : MonoBehaviour
         _isHitGround = false;
         _startTime = Time.time;
         transform.position = position;
-        _i = 1;
+        _speedMultiplier = 1;
     }
 
     // Update is called once per frame
     void Update()
     {
-        _i += Time.deltaTime;
-        Vector3 pos = Vector3.down * Time.deltaTime * _speed * _i;
+        _speedMultiplier += Time.deltaTime;
+        Vector3 pos = Vector3.down * Time.deltaTime * _speed * _speedMultiplier;
         // Hard lifetime of 3 s, so a projectile that never finds ground is still despawned.
         if (Time.time - _startTime > 3f)
         {
@@ -79,9 +79,9 @@ public class Player1Ulti : MonoBehaviour
     {
         if (coll.tag.Equals("E"))
         {
-            var item = coll.GetComponent<Enemy>();
-            item.HitDam(25);
-            item.EnemyKnockdown(4.5f);
+            var enemy = coll.GetComponent<Enemy>();
+            enemy.HitDam(25);
+            enemy.EnemyKnockdown(4.5f);
         }
 
         else if (coll.tag.Equals("O"))

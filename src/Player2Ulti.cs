@@ -9,9 +9,9 @@ public class Player2Ulti : MonoBehaviour
     {
         if (coll.tag.Equals("E"))
         {
-            var item = coll.GetComponent<Enemy>();
-            item.HitDam(40);
-            item.EnemyKnockdown(4.5f);
+            var enemy = coll.GetComponent<Enemy>();
+            enemy.HitDam(40);
+            enemy.EnemyKnockdown(4.5f);
         }
 
         else if (coll.tag.Equals("O"))

@@ -6,17 +6,17 @@ using UnityEngine;
 /// </summary>
 public class ShopClickRegion : MonoBehaviour {
 
-    private Animator _item;
+    private Animator _ani;
     private bool isActive = false;
     private int _inside;
     void Awake()
     {
         // The Animator is on the parent object, so this must be a child of it.
-        _item = transform.parent.GetComponent<Animator>();
+        _ani = transform.parent.GetComponent<Animator>();
     }
     void OnEnable()
     {
-        _item.Play("NormalShop");
+        _ani.Play("NormalShop");
         isActive = false;
         _inside = 0;
     }
@@ -32,7 +32,7 @@ public class ShopClickRegion : MonoBehaviour {
     void OnTriggerEnter2D(Collider2D coll)
     {
         _inside++;
-        _item.Play("ActiveShop");
+        _ani.Play("ActiveShop");
         isActive = true;
     }
 
@@ -42,7 +42,7 @@ public class ShopClickRegion : MonoBehaviour {
         {
             return;
         }
-        _item.Play("DeactiveShop");
+        _ani.Play("DeactiveShop");
         isActive = false;
     }
 }
