@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// J18–J20: first-commit parts that the game's files leave without a caller, placed on objects of
+/// First-commit parts that the game's files leave without a caller, placed on objects of
 /// the stand-in engine and called.
 /// </summary>
 public class ComponentTests

@@ -5,7 +5,7 @@ using Xunit;
 public class EndlessTests
 {
     /// <summary>
-    /// J15: the zone page's Endless button starts the waves; each waits for the last to be cleared,
+    /// The zone page's Endless button starts the waves; each waits for the last to be cleared,
     /// recolours the background, and death offers the endless result.
     /// </summary>
     [Fact]

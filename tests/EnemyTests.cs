@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J8, J9: the enemies and the bosses, spawned as the game does, against the example's player.
+/// The enemies and the bosses, spawned as the game does, against the example's player.
 /// </summary>
 public class EnemyTests
 {

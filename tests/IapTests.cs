@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// J16: the scene's UnityIap with the stand-in store, which answers every purchase unpaid.
+/// The scene's UnityIap with the stand-in store, which answers every purchase unpaid.
 /// </summary>
 public class IapTests
 {

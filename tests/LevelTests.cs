@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J4, J5, J12, J13, J14, J17: levels loaded from their data files, arenas, hazards, the shop
+/// Levels loaded from their data files, arenas, hazards, the shop
 /// spot and the TV reward, through the example's scene.
 /// </summary>
 public class LevelTests

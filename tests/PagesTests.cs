@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J1, J2, J3, J10, J11: the main menu, the intros, the zone page, the level's end and the pause,
+/// The main menu, the intros, the zone page, the level's end and the pause,
 /// through the example's scene.
 /// </summary>
 public class PagesTests

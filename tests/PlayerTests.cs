@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J6, J7: the player's controls and combat; hurt, death and the revive popup, on map 1-1 of the
+/// The player's controls and combat; hurt, death and the revive popup, on map 1-1 of the
 /// example's scene.
 /// </summary>
 public class PlayerTests
