@@ -41,8 +41,8 @@ public class TVRewardOB : MonoBehaviour {
 
     void OnMouseDown()
     {
-        // Only in range and before the reward.
-        if (!_actived || _watched)
+        // Only in range; the reward clears _actived, and entering no longer sets it once watched.
+        if (!_actived)
         {
             return;
         }
